@@ -1,0 +1,25 @@
+using System;
+using HoverboardHank;
+using UnityEngine;
+using UnityScript;
+
+[Serializable]
+public class spinBoardsScript : UnityEngine.MonoBehaviour
+{
+	public virtual void Start()
+	{
+	}
+
+	public virtual void Update()
+	{
+		// The parent spins slowly about Y while each child board tumbles about its own X axis.
+		transform.Rotate(0, 30 * UnityEngine.Time.deltaTime, 0);
+
+		UnityEngine.Transform child;
+		foreach (UnityEngine.Transform child_loopVariable in transform)
+		{
+			child = child_loopVariable;
+			child.transform.Rotate(100 * UnityEngine.Time.deltaTime, 0, 0);
+		}
+	}
+}
