@@ -80,7 +80,8 @@ public class HHManager : MonoBehaviour {
 		BatteryDepleted,
 		LevelCompleted,
 		LeftGame,
-		Other
+		Other,
+		GameOver
 	};
 
 	private static HHManager instance = null;

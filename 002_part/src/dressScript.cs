@@ -76,18 +76,18 @@ public class dressScript : MonoBehaviour {
     {
             Dictionary<string,string> defaultItems = defaultEquippedGoods();
 
-            // The loop only resolves ids and falls back to defaults; the result is not written
-            // back into viewList, so showing the hats afterwards uses viewList as it already
-            // stands.
+            // The loop resolves each equipped id, falling back to the default, and keeps it in
+            // viewList, so showing the hats afterwards uses the equipped outfit.
             foreach (string category in storeHelperScript.GetCategoryNames())
             {
                 // Boosts are not wearable, so they have no default entry and looking them up would
                 // throw.
                 if (category == BOOSTS) continue;
-                string itemId = storeHelperScript.GetSelectedVirtualGoodItemIdInCategory(category);
+                string itemId = (string)storeHelperScript.GetSelectedVirtualGoodItemIdInCategory(category);
                 print("CATEGORY: " + category + " ItemID: " + itemId);
                 if (itemId == null)
                     itemId = defaultItems[category];
+                viewList[category] = itemId;
             }
                 
         StartCoroutine(showCustomise("Hats"));

@@ -113,9 +113,8 @@ namespace HoverboardHank{
 			// completed fetch and do no network work themselves.
 			string retVal = DEFAULT_AD_NETWORK;
 
-			// The value comes from the out parameter of TryGetValue, so the outcome depends on
-			// what the config lookup writes.
-			ParseConfig.CurrentConfig.TryGetValue<string>(AD_NETWORK_KEY, out retVal);
+			// A missing key keeps the default.
+			if (!ParseConfig.CurrentConfig.TryGetValue<string>(AD_NETWORK_KEY, out retVal)) retVal = DEFAULT_AD_NETWORK;
 
 			return retVal;
 		}
@@ -123,7 +122,7 @@ namespace HoverboardHank{
 		public static string GetAppUrl() {
 			string retVal = DEFAULT_APP_URL;
 
-			ParseConfig.CurrentConfig.TryGetValue<string>(APP_URL_KEY, out retVal);
+			if (!ParseConfig.CurrentConfig.TryGetValue<string>(APP_URL_KEY, out retVal)) retVal = DEFAULT_APP_URL;
 
 			return retVal;
 		}
@@ -131,7 +130,7 @@ namespace HoverboardHank{
 		public static string GetRateUrl() {
 
 			string retVal = DEFAULT_RATE_URL;
-			ParseConfig.CurrentConfig.TryGetValue<string>(RATE_URL_KEY, out retVal);
+			if (!ParseConfig.CurrentConfig.TryGetValue<string>(RATE_URL_KEY, out retVal)) retVal = DEFAULT_RATE_URL;
 
 			return retVal;
 		}
@@ -143,7 +142,7 @@ namespace HoverboardHank{
 		public static string GetFacebookPageId() {
 
 			string retVal = DEFAULT_FACEBOOK_PAGE_ID;
-			ParseConfig.CurrentConfig.TryGetValue<string>(FACEBOOK_PAGE_ID_KEY, out retVal);
+			if (!ParseConfig.CurrentConfig.TryGetValue<string>(FACEBOOK_PAGE_ID_KEY, out retVal)) retVal = DEFAULT_FACEBOOK_PAGE_ID;
 
 			return retVal;
 		}
@@ -155,7 +154,7 @@ namespace HoverboardHank{
 		public static int GetMinActionPayRank() {
 			int retVal = DEFAULT_MIN_PAY_RANK_ACTION;
 			// Pay-rank values are read as int, so the remote config must hold them as numbers.
-			ParseConfig.CurrentConfig.TryGetValue<int>(MIN_PAY_RANK_ACTION_KEY, out retVal);
+			if (!ParseConfig.CurrentConfig.TryGetValue<int>(MIN_PAY_RANK_ACTION_KEY, out retVal)) retVal = DEFAULT_MIN_PAY_RANK_ACTION;
 			return retVal;
 		}
 
@@ -165,7 +164,7 @@ namespace HoverboardHank{
 		/// <returns>The minimum pay rank adventure.</returns>
 		public static int GetMinAdventurePayRank() {
 			int retVal = DEFAULT_MIN_PAY_RANK_ADVENTURE;
-			ParseConfig.CurrentConfig.TryGetValue<int>(MIN_PAY_RANK_ADVENTURE_KEY, out retVal);
+			if (!ParseConfig.CurrentConfig.TryGetValue<int>(MIN_PAY_RANK_ADVENTURE_KEY, out retVal)) retVal = DEFAULT_MIN_PAY_RANK_ADVENTURE;
 			return retVal;
 		}
 
@@ -175,7 +174,7 @@ namespace HoverboardHank{
 		/// <returns>The minimum pay rank arcade.</returns>
 		public static int GetMinArcadePayRank() {
 			int retVal = DEFAULT_MIN_PAY_RANK_ARCADE;
-			ParseConfig.CurrentConfig.TryGetValue<int>(MIN_PAY_RANK_ARCADE_KEY, out retVal);
+			if (!ParseConfig.CurrentConfig.TryGetValue<int>(MIN_PAY_RANK_ARCADE_KEY, out retVal)) retVal = DEFAULT_MIN_PAY_RANK_ARCADE;
 			return retVal;
 		}
 
@@ -185,7 +184,7 @@ namespace HoverboardHank{
 		/// <returns>The minimum pay rank family.</returns>
 		public static int GetMinFamilyPayRank() {
 			int retVal = DEFAULT_MIN_PAY_RANK_FAMILY;
-			ParseConfig.CurrentConfig.TryGetValue<int>(MIN_PAY_RANK_FAMILY_KEY, out retVal);
+			if (!ParseConfig.CurrentConfig.TryGetValue<int>(MIN_PAY_RANK_FAMILY_KEY, out retVal)) retVal = DEFAULT_MIN_PAY_RANK_FAMILY;
 			return retVal;
 		}
 
@@ -196,7 +195,7 @@ namespace HoverboardHank{
 		/// <returns>The minimum pay rank racing.</returns>
 		public static int GetMinRacingPayRank() {
 			int retVal = DEFAULT_MIN_PAY_RANK_RACING;
-			ParseConfig.CurrentConfig.TryGetValue<int>(MIN_PAY_RANK_RACING_KEY, out retVal);
+			if (!ParseConfig.CurrentConfig.TryGetValue<int>(MIN_PAY_RANK_RACING_KEY, out retVal)) retVal = DEFAULT_MIN_PAY_RANK_RACING;
 			return retVal;
 		}
 			
@@ -280,9 +279,8 @@ namespace HoverboardHank{
 		/// <param name="defaultAppVersion">Default app version.</param>
 		private static string CurrentAppVersion(string defaultAppVersion) {
 			string retVal = defaultAppVersion;
-			// The returned version is whatever TryGetValue writes to retVal, not the value it was
-			// first set to.
-			ParseConfig.CurrentConfig.TryGetValue<string>(CURRENT_VERSION_KEY, out retVal);
+			// A missing key keeps the default version.
+			if (!ParseConfig.CurrentConfig.TryGetValue<string>(CURRENT_VERSION_KEY, out retVal)) retVal = defaultAppVersion;
 			return retVal;
 		}
 
