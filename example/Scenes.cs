@@ -6,7 +6,7 @@ using System.Linq;
 using HoverboardHank;
 using UnityEngine;
 
-static class Scenes {
+public static class Scenes {
 	public static void Register() {
 		EngineHost.RegisterScene("startup", () => Object("startup").AddComponent<startupScript>());
 		EngineHost.RegisterScene("MainScene", MainScene);
