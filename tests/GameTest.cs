@@ -48,9 +48,16 @@ public abstract class GameTest : IDisposable {
 		EngineHost.Release();
 	}
 
+	// From the first scene to the started manager, before any menu.
+	protected static void Launch() {
+		EngineHost.LoadScene("startup");
+		RunUntil("MainScene");
+		Run(0.1f);
+	}
+
 	// From the first scene to the main menu, as the player starts the game.
 	protected static void Boot() {
-		EngineHost.LoadScene("startup");
+		Launch();
 		RunUntil("menu");
 		Run(0.6f);
 	}
