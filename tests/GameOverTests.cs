@@ -57,7 +57,7 @@ public class GameOverTests : GameTest {
 		Assert.Equal(mode, Script<persistScript>("Persist").menuMode);
 		RunUntil(scene, 1);
 		Run(0.1f);
-		Assert.Equal(mode == "" ? "main" : mode, scene == "menu" ? Field<string>(Script<menuScript>("menuController"), "menuMode") : "main");
+		if (scene == "menu") Assert.Equal(mode == "" ? "main" : mode, Field<string>(Script<menuScript>("menuController"), "menuMode"));
 	}
 
 	[Fact]

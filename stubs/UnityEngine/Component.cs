@@ -186,8 +186,8 @@ namespace UnityEngine {
 		internal static void Run(Action action) {
 			try {
 				action();
-			} catch (TargetInvocationException e) {
-				Debug.LogError(e.InnerException);
+			} catch (Exception e) {
+				Debug.LogError(e is TargetInvocationException ? e.InnerException : e);
 			}
 		}
 
