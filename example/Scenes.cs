@@ -3,6 +3,7 @@
 // fields and prefabs, since the art is missing.
 using System;
 using System.Linq;
+using System.Reflection;
 using HoverboardHank;
 using UnityEngine;
 
@@ -28,14 +29,27 @@ public static class Scenes {
 		return go;
 	}
 
-	static T Part<T>(string name) where T : Component { return Object(name).AddComponent<T>(); }
-
-	static T[] Parts<T>(string name, int count) where T : Component {
-		return Enumerable.Range(0, count).Select(i => Part<T>(name + i)).ToArray();
+	// What a scene file holds for a script: each inspector field still empty gets a blank
+	// placeholder of its type named after the field, and each array the length given for it.
+	static T Inspector<T>(T script, params (string field, int length)[] arrays) where T : Component {
+		foreach (FieldInfo field in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance)) {
+			Type type = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;
+			if (field.GetValue(script) != null || field.IsDefined(typeof(HideInInspector)) || typeof(MonoBehaviour).IsAssignableFrom(type) || !typeof(UnityEngine.Object).IsAssignableFrom(type)) continue;
+			if (!field.FieldType.IsArray) {
+				field.SetValue(script, Blank(type, field.Name));
+				continue;
+			}
+			Array blanks = Array.CreateInstance(type, arrays.Where(a => a.field == field.Name).Select(a => a.length).FirstOrDefault());
+			for (int i = 0; i < blanks.Length; i++) blanks.SetValue(Blank(type, field.Name + i), i);
+			field.SetValue(script, blanks);
+		}
+		return script;
 	}
 
-	static T[] Blanks<T>(int count) where T : UnityEngine.Object, new() {
-		return Enumerable.Range(0, count).Select(i => new T()).ToArray();
+	static UnityEngine.Object Blank(Type type, string name) {
+		if (type == typeof(GameObject)) return Object(name);
+		if (typeof(Component).IsAssignableFrom(type)) return Object(name).AddComponent(type);
+		return (UnityEngine.Object)Activator.CreateInstance(type);
 	}
 
 	static GameObject Prefab(string name, params Type[] components) {
@@ -51,7 +65,7 @@ public static class Scenes {
 		boy.AddComponent<Animation>();
 		GameObject skin = Object("char:Layer1", boy.transform);
 		skin.AddComponent<Animation>();
-		skin.AddComponent<Renderer>().materials = Blanks<Material>(5);
+		skin.AddComponent<Renderer>().materials = Enumerable.Range(0, 5).Select(i => new Material()).ToArray();
 		Transform bone = skin.transform;
 		for (int i = 1; i <= 11; i++) bone = Object(i == 11 ? "head" : "Bone  " + i, bone).transform;
 		return skin;
@@ -62,8 +76,7 @@ public static class Scenes {
 		Object("Persist").AddComponent<persistScript>();
 		Object("Equipper").AddComponent<dressScript>();
 		startGameScript splash = Object("splash").AddComponent<startGameScript>();
-		splash.splashIpad = Part<GUITexture>("splashIpad");
-		splash.splashIphone = Part<GUITexture>("splashIphone");
+		Inspector(splash);
 	}
 
 	static void Menu() {
@@ -72,36 +85,9 @@ public static class Scenes {
 		controller.AddComponent<storeHelperScript>();
 		menuScript menu = controller.AddComponent<menuScript>();
 		Object("transformer");
-		menu.level = Object("level");
-		menu.track = Object("track");
-		menu.model = Object("model");
 		menu.playerSkin = Hank(null);
-		menu.camBack = Object("camBack");
-		menu.mainMenuButtons = Parts<GUITexture>("mainMenuButton", 3);
-		menu.coinBack = Part<GUITexture>("coinBack");
-		menu.fader = Part<GUITexture>("fader");
-		menu.title = Part<GUITexture>("title");
-		menu.arrows = Parts<GUITexture>("arrow", 2);
-		menu.bubble = Part<GUITexture>("bubble");
-		menu.customiseIcons = Parts<GUITexture>("customiseIcon", 7);
-		menu.message = Part<GUITexture>("message");
-		menu.homeButton = Part<GUITexture>("homeButton");
-		menu.selectButton = Part<GUITexture>("selectButton");
-		menu.getCoins = Part<GUITexture>("getCoins");
-		menu.faces = Blanks<Texture2D>(2);
-		menu.bubbleTextures = Blanks<Texture2D>(2);
-		menu.customiseTextures = Blanks<Texture2D>(14);
-		menu.selectTextures = Blanks<Texture2D>(3);
-		menu.best = Part<GUIText>("best");
-		menu.coright = Part<GUIText>("coright");
-		menu.customiseText = Parts<GUIText>("customiseText", 4);
-		menu.gameCam = Object("gameCam");
-		menu.customCam = Part<Camera>("customCam");
-		menu.boardCam = Part<Camera>("boardCam");
-		menu.camPos = new[] { Object("camPos") };
-		menu.customViews = new[] { Object("customView0"), Object("customView1"), Object("customView2") };
-		menu.music = Part<AudioSource>("music");
-		menu.sounds = Blanks<AudioClip>(7);
+		Inspector(menu, ("mainMenuButtons", 3), ("arrows", 2), ("customiseIcons", 7), ("faces", 2), ("bubbleTextures", 2), ("customiseTextures", 14),
+			("selectTextures", 3), ("customiseText", 4), ("camPos", 1), ("customViews", 3), ("sounds", 7));
 		menuSpawner spawner = Object("carLeft").AddComponent<menuSpawner>();
 		spawner.cars = new[] { Prefab("car", typeof(placerScript), typeof(Collider)) };
 		spawner.level = menu.level;
@@ -110,56 +96,30 @@ public static class Scenes {
 	static void Game() {
 		gameScript game = Object("gameController", null, "gameCtr").AddComponent<gameScript>();
 		game.gameObject.AddComponent<AudioSource>();
-		GameObject board = Object("board");
-		board.AddComponent<AudioSource>();
-		game.board = board;
-		game.playerSkin = Hank(board.transform);
-		GameObject player = Object("player", null, "player");
-		player.AddComponent<Collider>();
-		game.player = player;
+		game.board = Object("board");
+		game.board.AddComponent<AudioSource>();
+		game.playerSkin = Hank(game.board.transform);
+		game.player = Object("player", null, "player");
+		game.player.AddComponent<Collider>();
 		game.gameCam = Object("Main Camera");
 		game.gameCam.AddComponent<Camera>();
-		game.camDummy = Object("camDummy");
-		game.playerShadow = Object("playerShadow");
 		game.coin = Prefab("coin", typeof(placerScript), typeof(Collider));
 		Object("coinModel", game.coin.transform).SetActive(false);
 		game.level = Object("level", null, "road");
 		game.transformer = Object("transformer");
-		game.fader = Part<GUITexture>("fader");
-		game.sounds = Blanks<AudioClip>(19);
-		game.musicPlayer = Part<AudioSource>("musicPlayer");
-		game.musicTrack = new AudioClip();
-		game.roadLanes = new[] { Object("roadLane") };
+		Inspector(game, ("sounds", 19), ("roadLanes", 1));
 
-		playerScript hank = player.AddComponent<playerScript>();
-		hank.message = Part<GUIText>("playerMessage");
+		playerScript hank = game.player.AddComponent<playerScript>();
 		hank.gameController = game.gameObject;
-		hank.toIgnore = new Collider[0];
-		hank.faces = Blanks<Texture2D>(4);
-		hank.board = board;
+		hank.board = game.board;
 		hank.playerSkin = game.playerSkin;
-		hank.sparks = new[] { Part<ParticleSystem>("sparkLeft").gameObject, Part<ParticleSystem>("sparkRight").gameObject };
+		hank.sparks = new[] { Object("sparkLeft"), Object("sparkRight") };
+		foreach (GameObject spark in hank.sparks) spark.AddComponent<ParticleSystem>();
+		Inspector(hank, ("faces", 4));
 
 		GameObject ui = Object("UI", null, "ui");
 		ui.AddComponent<AudioSource>();
-		uiScript screen = ui.AddComponent<uiScript>();
-		screen.gameCam = game.gameCam;
-		screen.coinText = Part<GUIText>("coinText");
-		screen.coinBack = Part<GUITexture>("coinBack");
-		screen.scoreText = Part<GUIText>("scoreText");
-		screen.scoreBack = Part<GUITexture>("scoreBack");
-		screen.messageText = Part<GUIText>("messageText");
-		screen.bestText = Part<GUIText>("bestText");
-		screen.bestBack = Part<GUITexture>("bestBack");
-		screen.battery = Part<GUITexture>("battery");
-		screen.powerImages = Blanks<Texture2D>(5);
-		screen.gauge = Part<GUITexture>("gauge");
-		screen.noPower = Part<GUITexture>("noPower");
-		screen.skip = Part<GUITexture>("skip");
-		screen.pause = Part<GUITexture>("pause");
-		screen.pauseButton = Part<GUITexture>("pauseButton");
-		screen.help = Part<GUITexture>("help");
-		screen.helpImages = Blanks<Texture2D>(5);
+		Inspector(ui.AddComponent<uiScript>(), ("powerImages", 5), ("helpImages", 5)).gameCam = game.gameCam;
 
 		GameObject cars = Prefab("car", typeof(placerScript), typeof(Collider), typeof(AudioSource), typeof(Animation));
 		foreach (bool small in new[] { true, false }) {
@@ -190,42 +150,15 @@ public static class Scenes {
 	static void GameOver() {
 		gameOverScript over = Object("gameOverController").AddComponent<gameOverScript>();
 		over.gameObject.AddComponent<AudioSource>();
-		over.homeButton = Part<GUITexture>("homeButton");
-		over.customButtons = Parts<GUITexture>("customButton", 3);
-		over.coinBack = Part<GUITexture>("coinBack");
-		over.totalCoins = Part<GUIText>("totalCoins");
-		over.fader = Part<GUITexture>("fader");
-		over.shopBack = Part<GUITexture>("shopBack");
-		over.score = Part<GUIText>("score");
-		over.scoreBack = Part<GUITexture>("scoreBack");
-		over.best = Part<GUIText>("best");
-		over.bestBack = Part<GUITexture>("bestBack");
-		over.collected = Part<GUIText>("collected");
-		over.collectedBack = Part<GUITexture>("collectedBack");
-		over.playAgain = Part<GUITexture>("playAgain");
-		over.rate = Part<GUITexture>("rate");
-		over.fbButton = Part<GUITexture>("fbButton");
-		over.sounds = Blanks<AudioClip>(1);
-		over.gameCam = Object("gameCam");
-		over.hankCam = Part<Camera>("hankCam");
+		Inspector(over, ("customButtons", 3), ("sounds", 1));
 		Hank(Object("board").transform);
 	}
 
 	static void Store() {
 		storeScript store = Object("storeController").AddComponent<storeScript>();
 		store.gameObject.AddComponent<AudioSource>();
-		store.homeButton = Part<GUITexture>("homeButton");
-		store.customButtons = Parts<GUITexture>("customButton", 3);
-		store.coinBack = Part<GUITexture>("coinBack");
-		store.fader = Part<GUITexture>("fader");
-		store.shopBack = Part<GUITexture>("shopBack");
-		store.totalCoins = Part<GUIText>("totalCoins");
-		store.earnButton = Part<GUITexture>("earnButton");
-		store.restoreButton = Part<GUITexture>("restoreButton");
-		store.restoreTextures = Blanks<Texture2D>(2);
 		store.buyRow = Prefab("buyRow", typeof(GUITexture)).GetComponent<GUITexture>();
-		store.buyTextures = Blanks<Texture2D>(2);
 		store.buyText = new[] { Prefab("buyText", typeof(GUIText)).GetComponent<GUIText>(), Prefab("buyPrice", typeof(GUIText)).GetComponent<GUIText>() };
-		store.sounds = Blanks<AudioClip>(3);
+		Inspector(store, ("customButtons", 3), ("restoreTextures", 2), ("buyTextures", 2), ("sounds", 3));
 	}
 }
