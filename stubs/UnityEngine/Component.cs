@@ -25,7 +25,6 @@ namespace UnityEngine {
 			get { return isEnabled; }
 			set {
 				if (value == isEnabled) return;
-				bool wasRunning = isActiveAndEnabled;
 				isEnabled = value;
 				if (this is MonoBehaviour script && script.awoken && gameObject.activeInHierarchy) {
 					Frame.Call(script, value ? "OnEnable" : "OnDisable");

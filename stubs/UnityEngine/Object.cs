@@ -101,7 +101,6 @@ namespace UnityEngine {
 			transform = (Transform)Attach(typeof(Transform));
 		}
 
-		public GameObject gameObject { get { return this; } }
 
 		public bool activeInHierarchy {
 			get { return activeSelf && !asset && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
@@ -149,7 +148,6 @@ namespace UnityEngine {
 			return found.ToArray();
 		}
 
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 

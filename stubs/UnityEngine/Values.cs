@@ -170,13 +170,12 @@ namespace UnityEngine {
 	}
 
 	public struct Bounds {
-		public Vector3 center, extents;
+		public Vector3 extents;
 	}
 
 	public struct LayerMask {
 		public int value;
 		public static implicit operator int(LayerMask mask) { return mask.value; }
-		public static implicit operator LayerMask(int value) { return new LayerMask { value = value }; }
 		// Only Unity's built-in layers are known; a project layer that the build did not define is -1.
 		public static int NameToLayer(string layerName) {
 			return Array.IndexOf(new[] { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" }, layerName);
