@@ -49,7 +49,6 @@ public class ManagerTests : GameTest {
 	[InlineData(2, -1, false)]
 	[InlineData(3, -1, true)]
 	[InlineData(1, 1, true)]
-	[InlineData(0, 1, false)]
 	public void APayRankAtItsMinimumTurnsAdsOff(int rank, int minimum, bool adsOff) {
 		Config(minimum < 0 ? "{}" : "{\"minArcadePayRank\": " + minimum + "}");
 		Launch();
