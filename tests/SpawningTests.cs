@@ -78,6 +78,34 @@ public class SpawningTests : GameTest {
 	}
 
 	[Fact]
+	public void ADogFarFromThePlayerIsRemovedWithItsDummy() {
+		gameScript game = Ride();
+		Spawner("spawner").spawnDog();
+		Run(0.1f);
+		Assert.Equal(1, Count("dog dummy"));
+		GameObject.Find("dog").transform.position = game.player.transform.position + new Vector3(0, 0, -20);
+		Run(0.1f);
+		Assert.Equal(0, Count("dog") + Count("dog dummy"));
+	}
+
+	[Fact]
+	public void PoliceFollowTheRoadAndStopWhenTrafficFreezes() {
+		gameScript game = Ride();
+		GameObject police = Object.Instantiate(Spawner("spawner").police) as GameObject;
+		police.AddComponent<policeScript>();
+		police.transform.position = new Vector3(0, 100, 0);
+		Run(0.5f);
+		Vector3 moving = police.transform.position;
+		Assert.NotEqual(100, moving.y);
+		game.freezeTraffic = true;
+		Run(0.5f);
+		Assert.Equal(moving, police.transform.position);
+		Object.Destroy(police);
+		Run(0.1f);
+		Assert.Equal(0, Count("Police dummy"));
+	}
+
+	[Fact]
 	public void TheMenuRingHasNoRoadSoNoParkedCarStays() {
 		Boot();
 		Assert.Equal(0, Count("car(Clone)"));
