@@ -13,7 +13,7 @@ public class GameOverTests : GameTest {
 		gameScript game = Ride();
 		Run(3);
 		game.coins = coins;
-		game.player.SendMessage("OnTriggerEnter", new GameObject("bin") { tag = "obstacles" }.AddComponent<Collider>());
+		game.player.SendMessage("OnTriggerEnter", Thing("obstacles"));
 		RunUntil("gameOver", 4);
 		Run(1.5f);
 	}

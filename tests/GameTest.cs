@@ -4,6 +4,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using Soomla.Levelup;
 using UnityEngine;
 using Xunit;
 
@@ -69,6 +70,13 @@ public abstract class GameTest : IDisposable {
 		RunUntil("game");
 		Run(4.2f);
 		return Script<gameScript>("gameController");
+	}
+
+	protected static Level CurrentLevel { get { return Field<Level>(Manager, "currentLevel"); } }
+
+	// A collider of what the player ran into, as the physics engine would report it.
+	protected static Collider Thing(string tag, string name = "thing") {
+		return new GameObject(name) { tag = tag }.AddComponent<Collider>();
 	}
 
 	protected static T Script<T>(string objectName) { return GameObject.Find(objectName).GetComponent<T>(); }

@@ -8,7 +8,6 @@ using Xunit;
 
 public class ManagerTests : GameTest {
 	static bool PausedForAd { get { return Field<bool>(Manager, "didPauseForAd"); } }
-	static Level CurrentLevel { get { return Field<Level>(Manager, "currentLevel"); } }
 
 	[Fact]
 	public void TheFailedStateSyncLetsTheGameStartOnce() {
@@ -37,7 +36,7 @@ public class ManagerTests : GameTest {
 			GrowInsights.UserInsights.PayInsights.PayRankByGenre[Genre.Racing] = 2;
 			Manager.onInsightsRefreshFinished();
 		}
-		game.player.SendMessage("OnTriggerEnter", new GameObject("bin") { tag = "obstacles" }.AddComponent<Collider>());
+		game.player.SendMessage("OnTriggerEnter", Thing("obstacles"));
 		RunUntil("gameOver", 4);
 		Run(0.1f);
 		Assert.Contains("Attempting to show " + network + " game over ad", Log);

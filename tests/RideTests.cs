@@ -5,11 +5,7 @@ using Xunit;
 
 public class RideTests : GameTest {
 	static uiScript Ui { get { return Script<uiScript>("UI"); } }
-	static Score Distance { get { return HHWorld.GetDistanceScore(Field<Level>(Manager, "currentLevel")); } }
-
-	static Collider Thing(string tag, string name = "thing") {
-		return new GameObject(name) { tag = tag }.AddComponent<Collider>();
-	}
+	static Score Distance { get { return HHWorld.GetDistanceScore(CurrentLevel); } }
 
 	static string Crash(gameScript game) { return Field<string>(game, "colDir"); }
 
@@ -260,7 +256,7 @@ public class RideTests : GameTest {
 		Run(0.1f);
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal(0, AudioListener.volume);
-		Assert.Equal(Level.LevelState.Paused, Field<Level>(Manager, "currentLevel").State);
+		Assert.Equal(Level.LevelState.Paused, CurrentLevel.State);
 		float speed = game.speed;
 		Run(1);
 		Assert.Equal(speed, game.speed);
@@ -269,6 +265,6 @@ public class RideTests : GameTest {
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal(1, AudioListener.volume);
 		Manager.DidResumeGame();
-		Assert.Equal(Level.LevelState.Running, Field<Level>(Manager, "currentLevel").State);
+		Assert.Equal(Level.LevelState.Running, CurrentLevel.State);
 	}
 }

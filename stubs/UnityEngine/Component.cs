@@ -60,7 +60,7 @@ namespace UnityEngine {
 	public sealed class Coroutine {
 		internal MonoBehaviour owner;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-		internal object waiting;
+		internal bool endOfFrame;
 		internal float wakeTime;
 		internal int frame;
 	}
@@ -227,11 +227,11 @@ namespace UnityEngine {
 			}
 			timers.RemoveAll(t => t.cancelled || t.owner.destroyed);
 			foreach (Coroutine c in coroutines.ToList()) {
-				if (c.waiting is WaitForEndOfFrame || c.frame == count || c.wakeTime > Time.time) continue;
+				if (c.endOfFrame || c.frame == count || c.wakeTime > Time.time) continue;
 				coroutines.Remove(c);
 				Resume(c);
 			}
-			foreach (Coroutine c in coroutines.Where(c => c.waiting is WaitForEndOfFrame).ToList()) {
+			foreach (Coroutine c in coroutines.Where(c => c.endOfFrame).ToList()) {
 				coroutines.Remove(c);
 				Resume(c);
 			}
@@ -262,7 +262,7 @@ namespace UnityEngine {
 					c.stack.Push(nested);
 					continue;
 				}
-				c.waiting = top.Current;
+				c.endOfFrame = top.Current is WaitForEndOfFrame;
 				c.wakeTime = top.Current is WaitForSeconds w ? Time.time + w.seconds : 0;
 				c.frame = count;
 				coroutines.Add(c);
