@@ -13,14 +13,21 @@ public class RideTests : GameTest {
 	public void ARideScoresIntoTheDistanceScoreUntilThePowerRunsOut() {
 		gameScript game = Ride();
 		Assert.Equal("gamePlaying", game.gameState);
+		game.scoringRate = 0.02f;
 		Run(5);
 		Assert.True(game.score > 3);
 		Assert.Equal(game.score, Distance.GetTempScore(), 3);
 		Assert.Equal(Ui.zeroed(Mathf.FloorToInt(game.score), 4), Ui.scoreText.text);
+		game.coins = 24;
 		RunUntil("gameOver", 60);
-		Run(0.1f);
+		Run(1.5f);
 		Assert.True(game.noPower);
-		Assert.Equal((int)game.score, Manager.GetBestScore());
+		int score = (int)game.score;
+		Assert.Equal(score, Manager.GetBestScore());
+		Assert.True(score > 50);
+		Assert.Contains("Tapjoy: user level " + score / 50, Log);
+		Assert.Equal(24, HHStore.GetCoinBalance());
+		Assert.Equal("24", Script<gameOverScript>("gameOverController").collected.text);
 	}
 
 	[Fact]

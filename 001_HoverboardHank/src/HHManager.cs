@@ -361,10 +361,10 @@ public class HHManager : MonoBehaviour {
 		// The completion check runs before End, so End receives the right completed flag.
 		bool isLevelCompleted = HHWorld.IsLevelCompleted(currentLevel);
 
-		currentLevel.End(isLevelCompleted);
-		// The temporary score is read before Reset clears it, so currentScore keeps this run's
-		// distance for sharing and the Tapjoy level.
+		// The temporary score is read before End and Reset, so currentScore keeps this run's
+		// distance for sharing and the Tapjoy level that End sets.
 		currentScore = (int)distanceScore.GetTempScore();
+		currentLevel.End(isLevelCompleted);
 		distanceScore.Reset(true);
 
 		shouldUpdateTapjoyManagedCurrency = true;

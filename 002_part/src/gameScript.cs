@@ -775,6 +775,8 @@ public class gameScript : MonoBehaviour
 		musicPlayer.GetComponent<AudioSource>().Stop();
 		board.GetComponent<AudioSource>().Stop();
 		gameObject.GetComponent<AudioSource>().PlayOneShot(sounds[4]);
+		if (manager != null)
+			manager.GameWillEnd(coins,HHManager.GameOverReason.BatteryDepleted);
 		Invoke("exitGame",(float)3);
 		doFade = true;
 	}
