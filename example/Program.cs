@@ -17,6 +17,7 @@ static class Program {
 		while ((line = Console.ReadLine()) != null) {
 			string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 			if (words.Length == 0) continue;
+			if (words[0] == "touch" && words.Length > 3) words = new[] { "touch", string.Join(" ", words, 1, words.Length - 2), words[words.Length - 1] };
 			switch (words[0] + "/" + words.Length) {
 				case "wait/2": Frames(Number(words[1])); break;
 				case "tap/3":

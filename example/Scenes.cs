@@ -108,6 +108,7 @@ public static class Scenes {
 		game.level = Object("level", null, "road");
 		game.transformer = Object("transformer");
 		Inspector(game, ("sounds", 19), ("roadLanes", 1));
+		Object("dogCutScene").AddComponent<Animation>().gameObject.AddComponent<dogCutScene>();
 
 		playerScript hank = game.player.AddComponent<playerScript>();
 		hank.gameController = game.gameObject;

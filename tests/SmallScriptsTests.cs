@@ -31,15 +31,15 @@ public class SmallScriptsTests : GameTest {
 
 	[Fact]
 	public void TheCutSceneDogRunsFastAndLeavesAfterFourSeconds() {
-		GameObject dog = new GameObject("dog");
-		dog.AddComponent<Animation>();
-		dog.AddComponent<dogCutScene>();
+		Boot();
+		Tap(384, 700);
+		RunUntil("game");
 		Run(1f / 30);
-		Assert.Equal(2.5f, dog.GetComponent<Animation>()["run"].speed);
+		Assert.Equal(2.5f, GameObject.Find("dogCutScene").GetComponent<Animation>()["run"].speed);
 		Run(3.9f);
-		Assert.NotNull(GameObject.Find("dog"));
+		Assert.NotNull(GameObject.Find("dogCutScene"));
 		Run(0.2f);
-		Assert.Null(GameObject.Find("dog"));
+		Assert.Null(GameObject.Find("dogCutScene"));
 	}
 
 	[Fact]
