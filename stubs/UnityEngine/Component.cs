@@ -244,9 +244,13 @@ namespace UnityEngine {
 				string scene = sceneToLoad;
 				sceneToLoad = null;
 				foreach (GameObject g in GameObject.all.Where(g => g.transform.parent == null && !g.keep && !g.asset).ToList()) DestroyNow(g);
-				Application.loadedLevelName = scene;
-				Application.scenes[scene]();
+				Build(scene);
 			}
+		}
+
+		internal static void Build(string scene) {
+			Application.loadedLevelName = scene;
+			Application.scenes[scene]();
 		}
 
 		internal static void Resume(Coroutine c) {

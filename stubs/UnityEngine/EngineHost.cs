@@ -21,10 +21,7 @@ namespace UnityEngine {
 
 		public static void RegisterResource(string path, Object asset) { Resources.registered[path] = Asset(asset); }
 
-		public static void LoadScene(string name) {
-			Application.loadedLevelName = name;
-			Application.scenes[name]();
-		}
+		public static void LoadScene(string name) { Frame.Build(name); }
 
 		public static IEnumerable<GUIText> ShownTexts() {
 			return GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<GUIText>().Where(t => t.enabled && t.text != "").ToList();

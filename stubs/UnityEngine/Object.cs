@@ -101,7 +101,6 @@ namespace UnityEngine {
 			transform = (Transform)Attach(typeof(Transform));
 		}
 
-
 		public bool activeInHierarchy {
 			get { return activeSelf && !asset && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
@@ -154,11 +153,9 @@ namespace UnityEngine {
 		public void SendMessage(string methodName, object value, SendMessageOptions options) {
 			bool received = false;
 			foreach (Component c in components.ToList()) {
-				MethodInfo method = Frame.Find(c.GetType(), methodName);
-				if (method == null || c.destroyed) continue;
+				if (c.destroyed || Frame.Find(c.GetType(), methodName) == null) continue;
 				received = true;
-				object[] args = method.GetParameters().Length == 0 ? null : new[] { value };
-				Frame.Run(() => method.Invoke(c, args));
+				Frame.Call(c, methodName, value);
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver) {
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
