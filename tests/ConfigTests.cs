@@ -15,21 +15,21 @@ public class ConfigTests : GameTest {
 		Assert.Equal(HHParse.DEFAULT_RATE_URL, HHParse.GetRateUrl());
 		Assert.Equal(HHParse.DEFAULT_FACEBOOK_PAGE_ID, HHParse.GetFacebookPageId());
 		Assert.Equal(new[] { 3, 3, 3, 3, 3 }, new[] { HHParse.GetMinActionPayRank(), HHParse.GetMinAdventurePayRank(), HHParse.GetMinArcadePayRank(), HHParse.GetMinFamilyPayRank(), HHParse.GetMinRacingPayRank() });
-		Assert.Equal(0, HHParse.GetVideoRewardAmount());
+		Assert.Equal(new[] { 1000, 300, 300, 250, 500, 50 }, new[] { HHParse.GetInviteRewardAmount(), HHParse.GetLikeRewardAmount(), HHParse.GetRateRewardAmount(), HHParse.GetLoginRewardAmount(), HHParse.GetShareRewardAmount(), HHParse.GetVideoRewardAmount() });
 		Assert.False(HHParse.ShouldForceAppUpdate(HHManager.APP_VERSION));
 		Assert.Contains("Parse analytics: app opened", Log);
 	}
 
 	[Fact]
 	public void ConfigValuesWinAndAValueOfAnotherTypeKeepsTheDefault() {
-		Fetch("{\"adNetworkAndroid\": \"TapJoy\", \"rateURLAndroid\": \"market://rate\", \"facebookPageId\": \"hank\", \"minFamilyPayRank\": 1, \"minActionPayRank\": \"5\", \"videoReward\": 75, \"likeReward\": \"300\"}");
+		Fetch("{\"adNetworkAndroid\": \"TapJoy\", \"rateURLAndroid\": \"market://rate\", \"facebookPageId\": \"hank\", \"minFamilyPayRank\": 1, \"minActionPayRank\": \"5\", \"videoReward\": 75, \"likeReward\": \"400\"}");
 		Assert.Equal("TapJoy", HHParse.GetAdNetwork());
 		Assert.Equal("market://rate", HHParse.GetRateUrl());
 		Assert.Equal("hank", HHParse.GetFacebookPageId());
 		Assert.Equal(1, HHParse.GetMinFamilyPayRank());
 		Assert.Equal(3, HHParse.GetMinActionPayRank());
 		Assert.Equal(75, HHParse.GetVideoRewardAmount());
-		Assert.Equal(0, HHParse.GetLikeRewardAmount());
+		Assert.Equal(300, HHParse.GetLikeRewardAmount());
 	}
 
 	[Theory]

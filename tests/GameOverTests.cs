@@ -7,8 +7,6 @@ using Xunit;
 public class GameOverTests : GameTest {
 	static gameOverScript Over { get { return Script<gameOverScript>("gameOverController"); } }
 
-	const string REWARDS = "{\"rateReward\": 300, \"loginReward\": 250, \"shareReward\": 500, \"likeReward\": 300, \"inviteReward\": 1000}";
-
 	static void EndARide(int coins) {
 		gameScript game = Ride();
 		Run(3);
@@ -62,7 +60,6 @@ public class GameOverTests : GameTest {
 
 	[Fact]
 	public void RatingOpensTheRatePageAndPaysOnceThenSaysSorry() {
-		Config(REWARDS);
 		EndARide(0);
 		Tap(640, 420);
 		Assert.Contains("OpenURL: market://details?id=com.galmerex.hoverhood", Log);
@@ -75,7 +72,6 @@ public class GameOverTests : GameTest {
 
 	[Fact]
 	public void SharingLogsInThenSharesTheStoryWithADailyReward() {
-		Config(REWARDS);
 		EndARide(0);
 		Tap(400, 420);
 		Assert.True(HHProfile.IsLoggedInFacebook());
@@ -89,7 +85,6 @@ public class GameOverTests : GameTest {
 
 	[Fact]
 	public void TapjoyRequestsLikeAndInviteWithTheirRewardsAndFailWhenLoggedOut() {
-		Config(REWARDS);
 		Launch();
 		TJPlacement placement = TJPlacement.CreatePlacement("MainMenu");
 		Manager.HandleOnPurchaseRequest(placement, new TJActionRequest(), "LikeReward");

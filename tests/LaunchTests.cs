@@ -12,7 +12,7 @@ public class LaunchTests : GameTest {
 		foreach (string itemId in HHStore.DefaultItems()) Assert.True(HHStore.IsEquipped(itemId), itemId);
 		foreach (VirtualCategory category in HHStore.GetCategories()) Assert.NotNull(HHStore.GetEquippedVirtualGoodInCategory(category));
 		Assert.Contains("Tap to Play", Texts());
-		Assert.NotNull(GameObject.Find("ManagerObject"));
+		Assert.Same(Manager, HHManager.Instance());
 		Assert.Null(GameObject.Find("splash"));
 	}
 }

@@ -184,6 +184,7 @@ public class HHManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
+		instance = this;
 		DontDestroyOnLoad(transform.gameObject);
 
 		uiController = GameObject.FindWithTag(UI_CONTROLLER_TAG);

@@ -204,9 +204,9 @@ namespace HoverboardHank{
 		/// </summary>
 		/// <returns>The invite reward amount.</returns>
 		public static int GetInviteRewardAmount() {
-			// The reward getters all go through RewardAmount, which reads the config directly by
-			// key.
-			int retVal = RewardAmount(INVITE_REWARD_KEY);
+			// The reward getters all go through RewardAmount, which reads the config by key and
+			// falls back to the getter's default.
+			int retVal = RewardAmount(INVITE_REWARD_KEY, INVITE_DEFAULT_REWARD);
 			return retVal;
 		}
 
@@ -215,7 +215,7 @@ namespace HoverboardHank{
 		/// </summary>
 		/// <returns>The like reward amount.</returns>
 		public static int GetLikeRewardAmount() {
-			int retVal =  RewardAmount(LIKE_REWARD_KEY);
+			int retVal =  RewardAmount(LIKE_REWARD_KEY, LIKE_DEFAULT_REWARD);
 			return retVal;
 		}
 			
@@ -224,7 +224,7 @@ namespace HoverboardHank{
 		/// </summary>
 		/// <returns>The rate reward amount.</returns>
 		public static int GetRateRewardAmount() {
-			int retVal =  RewardAmount(RATE_REWARD_KEY);
+			int retVal =  RewardAmount(RATE_REWARD_KEY, RATE_DEFAULT_REWARD);
 			return retVal;
 		}
 			
@@ -233,7 +233,7 @@ namespace HoverboardHank{
 		/// </summary>
 		/// <returns>The login reward amount.</returns>
 		public static int GetLoginRewardAmount() {
-			int retVal =  RewardAmount(LOGIN_REWARD_KEY);
+			int retVal =  RewardAmount(LOGIN_REWARD_KEY, LOGIN_DEFAULT_REWARD);
 			return retVal;
 		}
 			
@@ -242,7 +242,7 @@ namespace HoverboardHank{
 		/// </summary>
 		/// <returns>The share reward amount.</returns>
 		public static int GetShareRewardAmount() {
-			int retVal =  RewardAmount(SHARE_REWARD_KEY);
+			int retVal =  RewardAmount(SHARE_REWARD_KEY, SHARE_DEFAULT_REWARD);
 			return retVal;
 		}
 
@@ -251,7 +251,7 @@ namespace HoverboardHank{
 		/// </summary>
 		/// <returns>The video reward amount.</returns>
 		public static int GetVideoRewardAmount() {
-			int retVal = RewardAmount(VIDEO_REWARD_KEY);
+			int retVal = RewardAmount(VIDEO_REWARD_KEY, VIDEO_DEFAULT_REWARD);
 			return retVal;
 		}
 
@@ -301,11 +301,12 @@ namespace HoverboardHank{
 		/// </summary>
 		/// <returns>The amount.</returns>
 		/// <param name="key">Key.</param>
-		private static int RewardAmount(string key) {
-			int retVal = 0;
+		/// <param name="defaultAmount">Amount kept when the config has no int under the key.</param>
+		private static int RewardAmount(string key, int defaultAmount) {
+			int retVal = defaultAmount;
 			// The key is read as int, so a reward stored as a string in the config will not match
-			// this typed lookup.
-			ParseConfig.CurrentConfig.TryGetValue<int>(key, out retVal);
+			// this typed lookup and keeps the default.
+			if (!ParseConfig.CurrentConfig.TryGetValue<int>(key, out retVal)) retVal = defaultAmount;
 			return retVal;
 		}
 	}
