@@ -68,6 +68,9 @@ public class MenuTests : GameTest {
 		Run(1.2f);
 		Assert.Equal("1000", Custom[0]);
 		Assert.Same(Menu.selectTextures[2], Menu.selectButton.texture);
+		Menu.showCoinsSpent(3);
+		Run(0.5f);
+		Assert.Equal("1000", Custom[0]);
 	}
 
 	[Fact]

@@ -63,7 +63,7 @@ public class RideTests : GameTest {
 	}
 
 	[Fact]
-	public void HoldingBoostsAndKeysSteer() {
+	public void HoldingBoostsAndKeysOrATiltChangeSteer() {
 		gameScript game = Ride();
 		Run(2);
 		Assert.Equal(game.defMinSpeed, game.speed, 0.4f);
@@ -77,6 +77,14 @@ public class RideTests : GameTest {
 		EngineHost.SetKey("left", true);
 		Run(0.5f);
 		Assert.True(game.player.transform.position.x < x);
+		EngineHost.SetKey("left", false);
+		Input.acceleration = new Vector3(0.6f, -0.8f, 0);
+		x = game.player.transform.position.x;
+		Run(0.5f);
+		Assert.True(game.player.transform.position.x > x);
+		x = game.player.transform.position.x;
+		Run(1);
+		Assert.Equal(x, game.player.transform.position.x, 0.01f);
 	}
 
 	[Fact]
@@ -273,5 +281,11 @@ public class RideTests : GameTest {
 		Assert.Equal(1, AudioListener.volume);
 		Manager.DidResumeGame();
 		Assert.Equal(Level.LevelState.Running, CurrentLevel.State);
+		Tap(50, 960);
+		Run(0.1f);
+		Assert.Equal(0, Time.timeScale);
+		Tap(50, 960);
+		Run(0.1f);
+		Assert.Equal(1, Time.timeScale);
 	}
 }

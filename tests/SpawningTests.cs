@@ -24,6 +24,10 @@ public class SpawningTests : GameTest {
 	public void CarsSpawnOnScoresThatAreMultiplesOfTheSpacing() {
 		gameScript game = Ride();
 		spawnerScript spawner = Spawner("spawner");
+		game.score = 14;
+		Run(1);
+		Assert.Equal(14, Field<int>(spawner, "carSpawedLeft"));
+		Assert.Equal(0, Field<int>(Spawner("smallSpawner"), "carSpawedLeft"));
 		game.score = 28.4f;
 		Assert.True(spawner.placeCarsOnLeft());
 		Assert.False(spawner.placeCarsOnLeft());

@@ -37,12 +37,19 @@ public class StoreTests : GameTest {
 	}
 
 	[Fact]
-	public void ASecondPackListingAddsNoRowsPastSix() {
+	public void RefreshedMarketItemsReplaceTheRows() {
 		OpenStore();
-		Manager.onMarketItemsRefreshFinished(null);
-		Run(1);
-		Assert.Equal(6, GameObject.FindGameObjectsWithTag("uiTemp").Length);
-		Assert.Contains("can't fit any more buttons on this screen", Log);
+		MarketItem market = ((PurchaseWithMarket)StoreInfo.GetPurchasableItemWithProductId("coin_pack_a").PurchaseType).MarketItem;
+		market.MarketPriceAndCurrency = "$0.99";
+		try {
+			Manager.onMarketItemsRefreshFinished(null);
+			Run(1);
+			Assert.Equal(6, GameObject.FindGameObjectsWithTag("uiTemp").Length);
+			Assert.Equal(new[] { "1000 Coins", "$0.99" }, Texts().Skip(1).Take(2));
+			Assert.Equal(13, Texts().Length);
+		} finally {
+			market.MarketPriceAndCurrency = "";
+		}
 	}
 
 	[Fact]

@@ -421,7 +421,7 @@ public class gameScript : MonoBehaviour
 		newTilt *= 8;
 		tilt(newTilt);
 
-		lastTilt = newTilt;
+		lastTilt = Input.acceleration.normalized.x;
 		speedTilt = Input.acceleration.normalized.y;
 
 		if (Input.GetKey("left")) {

@@ -856,8 +856,9 @@ public class menuScript : UnityEngine.MonoBehaviour
     {
         dynCoins = tot;
         // The spent amount is counted down in about 10 ticks of 0.1 seconds. For 120 the step is
-        // 12, showing the balance plus 108, 96, ... until the remainder reaches 0.
-        coinStep = UnityEngine.Mathf.Round((tot / 10f));
+        // 12, showing the balance plus 108, 96, ... until the remainder reaches 0. The step is at
+        // least 1, so a price under 6 still counts down.
+        coinStep = UnityEngine.Mathf.Max(1, UnityEngine.Mathf.Round((tot / 10f)));
         UnityEngine.MonoBehaviour.print(((tot + "  ") + coinStep));
         InvokeRepeating("updateCoins", 0.1f, 0.1f);
     }

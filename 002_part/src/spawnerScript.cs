@@ -68,11 +68,10 @@ public class spawnerScript : UnityEngine.MonoBehaviour
 			InvokeRepeating("rightCarSpacing", carRightSpacer, 8);
 			Invoke("spawnPolice", 20);
 			InvokeRepeating("spawnDog", 14, 10);
+			// checkCars reschedules itself, so this one call keeps car checks running for the
+			// whole run.
+			Invoke("checkCars", 1);
 		}
-
-		// checkCars reschedules itself, so this one call keeps car checks running for the whole
-		// run.
-		Invoke("checkCars", 1);
 	}
 
 	public virtual void Update()

@@ -42,10 +42,14 @@ public class storeScript : MonoBehaviour {
 		totalCoins.text = balance.ToString();
 	}
 	/// <summary>
-	/// Each change reruns showPacks, which adds rows again; addStoreButton stops adding once six
-	/// tagged rows exist.
+	/// Each change removes the rows, with their texts, and reruns showPacks. A removed row is
+	/// untagged at once, so the new rows count their slots from 0.
 	/// </summary>
 	public virtual void onStoreItemsChanged () {
+		foreach (GameObject row in GameObject.FindGameObjectsWithTag("uiTemp")) {
+			row.tag = "Untagged";
+			Destroy(row);
+		}
 		StartCoroutine(showPacks());
 	}
 	public virtual void OnEnable () {
@@ -270,11 +274,13 @@ public class storeScript : MonoBehaviour {
 		val5.pixelOffset = new Vector2(Screen.width/2-(200*scaler), val+(60*scaler));
 		val5.text = desc;
 		val5.name = "Buy button";
+		val5.transform.parent = val4.transform;
 		var val6 = (GUIText)Instantiate(gUIText2, new Vector3(0, 0, 6), Quaternion.identity);
 		val6.fontSize = (int)(36*scaler);
 		val6.pixelOffset = new Vector2(Screen.width/2+(165*scaler), val+(60*scaler));
 		val6.text = price;
 		val6.name = "Buy price";
+		val6.transform.parent = val4.transform;
 		// Slot index ties storeItems and storeNames to buyRects for decodeMenu.
 		storeItems[val2] = id;
 		storeNames[val2] = pname;

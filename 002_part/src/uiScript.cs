@@ -244,6 +244,8 @@ public class uiScript : MonoBehaviour{
 		
 		
 		
+		// A tap that resumes here is not read again by the pause button below.
+		bool wasPaused = paused;
 		if( paused ) {
 			uiVisible( false );
 			// This runs every frame while paused, keeping time frozen, audio muted and the fader
@@ -279,7 +281,7 @@ public class uiScript : MonoBehaviour{
 						gameScript.skipIntro();
 						skip.enabled = false;
 					}
-				} else if( rect_local == 1 ) {
+				} else if( rect_local == 1 && !wasPaused ) {
 					paused = !paused;  
 					
 					if( paused )
