@@ -88,9 +88,12 @@ public class alerts
 
     /// <summary>
     /// Safe to call after the objects are gone, as Destroy on a destroyed object does nothing.
+    /// The box's texture copy from showAlert goes with it.
     /// </summary>
     public virtual void removeAlert()
     {
+        if (alertbox)
+            UnityEngine.Object.Destroy(alertbox.GetComponent<GUITexture>().texture);
         UnityEngine.Object.Destroy(alertbox);
         UnityEngine.Object.Destroy(alertMessage);
         alertboxOpen = false;

@@ -32,7 +32,11 @@ public class coinScript : MonoBehaviour
         {
             return;
         }
-        // Any trigger collider counts, not just the player.
+        // Only the player collects; other colliders pass through.
+        if (hit.GetComponent<Collider>().gameObject.tag != "player")
+        {
+            return;
+        }
         gameScript.updateCoins(valu);
 
         // High-value coins get their own sound.

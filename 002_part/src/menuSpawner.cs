@@ -17,13 +17,14 @@ public class menuSpawner : MonoBehaviour
 		// or the last gap is uneven.
 		int angle = 8;
 		for (int i = 0; i < 360/angle; i++) {
-			// Reset to the centre before each step so Rotate and Translate place the car on the
-			// ring of radius 98.2 rather than drifting outward.
+			// Reset to the centre, and the edges to none, before each step so Rotate and Translate
+			// place the car on the ring of radius 98.2 rather than drifting outward.
 			transform.position = Vector3.zero;
+			left = right = 0;
 			transform.Rotate(angle,0,0);
 			transform.Translate (0, 98.2f, 0);
-			// The upper bound is exclusive for ints, so the last entry in cars is never chosen.
-			GameObject car = cars[Random.Range (0, cars.Length -1)];
+			// The upper bound is exclusive for ints, so every entry in cars can be chosen.
+			GameObject car = cars[Random.Range (0, cars.Length)];
 			GameObject spawn = (GameObject)Instantiate (car, transform.position, transform.rotation);
 			Destroy (spawn.GetComponent("placerScript"));
 			float toX = 1.0f;

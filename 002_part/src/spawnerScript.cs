@@ -203,7 +203,7 @@ public class spawnerScript : UnityEngine.MonoBehaviour
 
 	public virtual void spawnObstacle()
 	{
-		UnityEngine.GameObject toSpawn = obstacles[UnityEngine.Random.Range(0, obstacles.Length - 1)];
+		UnityEngine.GameObject toSpawn = obstacles[UnityEngine.Random.Range(0, obstacles.Length)];
 		UnityEngine.GameObject inst = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(toSpawn, transform.position, transform.rotation);
 		inst.name = "obstacle";
 		// The delay shrinks by 0.005 per spawn, from 0.9 down to the 0.3 floor after 120 spawns.
@@ -229,7 +229,7 @@ public class spawnerScript : UnityEngine.MonoBehaviour
 
 	public virtual void spawnCarLeft()
 	{
-		UnityEngine.GameObject toSpawn = cars[UnityEngine.Random.Range(0, cars.Length - 1)];
+		UnityEngine.GameObject toSpawn = cars[UnityEngine.Random.Range(0, cars.Length)];
 		UnityEngine.GameObject inst = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(toSpawn, transform.position, transform.rotation);
 		inst.name = "carLeft";
 
@@ -237,7 +237,7 @@ public class spawnerScript : UnityEngine.MonoBehaviour
 
 	public virtual void spawnCarRight()
 	{
-		UnityEngine.GameObject toSpawn = cars[UnityEngine.Random.Range(0, cars.Length - 1)];
+		UnityEngine.GameObject toSpawn = cars[UnityEngine.Random.Range(0, cars.Length)];
 		UnityEngine.GameObject inst = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(toSpawn, transform.position, transform.rotation);
 		inst.name = "carRight";
 

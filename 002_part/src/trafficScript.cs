@@ -36,9 +36,8 @@ public class trafficScript : MonoBehaviour {
 		if (carCtr > maxCars) {
 			return;
 		}
-		// The int Random.Range excludes its upper bound, so the last entry in cars is never
-		// picked.
-		var gameObject2 = cars[Random.Range(0, cars.Length-1)];
+		// The int Random.Range excludes its upper bound, so every entry in cars can be picked.
+		var gameObject2 = cars[Random.Range(0, cars.Length)];
 		var val = (GameObject)Instantiate(gameObject2, transform.position, transform.rotation);
 		var newCar = val;
 		if (gameObject2.name=="lowrider") {
