@@ -69,8 +69,7 @@ public class storeScript : MonoBehaviour {
 		StartCoroutine(showPacks());
 	}
 	public virtual void updateValues () {
-		var val = storeHelperScript.GetCoinBalance();
-		totalCoins.text = val.ToString();
+		totalCoins.text = storeHelperScript.GetCoinBalance().ToString();
 	}
 	public virtual void earnCoins () {
 		manager.DidPressEarnCoinsButton();
@@ -97,22 +96,16 @@ public class storeScript : MonoBehaviour {
 	/// </summary>
 	public virtual void alertboxClose (int id) {
 		print("Alertbox close: "+id);
-		var val = 0;
-		var valloc1 = fader.color;
-		float objectLiteral1;
-		valloc1.a = objectLiteral1 = valloc1.a = val;
-		var val1 = valloc1;
-		fader.color = val1;
+		var faderColor = fader.color;
+		faderColor.a = 0;
+		fader.color = faderColor;
 		clearItemTextures();
 	}
 	public virtual void alertboxOK (int id) {
 		print("Alertbox OK: "+id);
-		var val = 0;
-		var valloc1 = fader.color;
-		float objectLiteral1;
-		valloc1.a = objectLiteral1 = valloc1.a = val;
-		var val1 = valloc1;
-		fader.color = val1;
+		var faderColor = fader.color;
+		faderColor.a = 0;
+		fader.color = faderColor;
 		clearItemTextures();
 	}
 	/// <summary>
@@ -122,12 +115,9 @@ public class storeScript : MonoBehaviour {
 	public virtual void Update () {
 		if (alerts.alertboxOpen) {
 			alerts.updateState(gameObject);
-			var val = 0.25f;
-			var valloc1 = fader.color;
-			float objectLiteral1;
-			valloc1.a = objectLiteral1 = valloc1.a = val;
-			var val1 = valloc1;
-			fader.color = val1;
+			var faderColor = fader.color;
+			faderColor.a = 0.25f;
+			fader.color = faderColor;
 		}
 		else {
 			bounceButton();
@@ -140,21 +130,12 @@ public class storeScript : MonoBehaviour {
 	/// one after another.
 	/// </summary>
 	public virtual IEnumerator showPacks () {
-		var gen = storeHelperScript.GetCurrencyPackProductIds();
-		var currencyPackProductIds = gen;
-		var enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(currencyPackProductIds);
-		while (enumerator.MoveNext()) {
-			var productId = enumerator.Current;
+		foreach (var productId in storeHelperScript.GetCurrencyPackProductIds()) {
 			var packName = storeHelperScript.GetCurrencyPackName(productId);
-			UnityScript.Lang.UnityRuntimeServices.Update(enumerator, productId);
 			var packDesc = storeHelperScript.GetCurrencyPackDescription(productId);
-			UnityScript.Lang.UnityRuntimeServices.Update(enumerator, productId);
 			var packCost = storeHelperScript.GetCurrencyPackCost(productId);
-			UnityScript.Lang.UnityRuntimeServices.Update(enumerator, productId);
 			var packValue = storeHelperScript.GetCurrencyPackValue(productId);
-			UnityScript.Lang.UnityRuntimeServices.Update(enumerator, productId);
-			addStoreButton((string)Boo.Lang.Runtime.RuntimeServices.Coerce(productId, typeof(string)), packDesc, packCost, packName);
-			UnityScript.Lang.UnityRuntimeServices.Update(enumerator, productId);
+			addStoreButton((string)productId, packDesc, packCost, packName);
 			gameObject.GetComponent<AudioSource>().PlayOneShot(sounds[0]);
 			yield return new WaitForSeconds(0.1f);
 		}
@@ -164,39 +145,38 @@ public class storeScript : MonoBehaviour {
 	/// buildUI.
 	/// </summary>
 	public virtual void decodeMenu () {
-		var val = 0;
-		while (val < rects.Length) {
-			if (rects[val].Contains(Input.mousePosition) && Input.GetMouseButtonDown(0)) {
-				var t = val;
-				if (t == 0) {
+		var i = 0;
+		while (i < rects.Length) {
+			if (rects[i].Contains(Input.mousePosition) && Input.GetMouseButtonDown(0)) {
+				if (i == 0) {
 					fadeOut = true;
 					gameObject.GetComponent<AudioSource>().PlayOneShot(sounds[1]);
 					leftStore();
 				}
-				else if (t == 1) {
+				else if (i == 1) {
 					gameObject.GetComponent<AudioSource>().PlayOneShot(sounds[2]);
 					earnCoins();
 				}
-				else if (t == 2) {
+				else if (i == 2) {
 					gameObject.GetComponent<AudioSource>().PlayOneShot(sounds[2]);
 					restore();
 				}
 			}
-			++val;
+			++i;
 		}
-		val = 0;
+		i = 0;
 		// buyRects slots not filled by addStoreButton stay zero-sized, so Contains fails and empty
 		// slots are never bought.
-		while (val < buyRects.Length) {
-			if (buyRects[val].Contains(Input.mousePosition) && Input.GetMouseButtonDown(0)) {
+		while (i < buyRects.Length) {
+			if (buyRects[i].Contains(Input.mousePosition) && Input.GetMouseButtonDown(0)) {
 				clearItemTextures();
 				// Highlights the clicked row by its GameObject name (the product id) and clears it
 				// after 0.25 s.
-				setItemTexture(storeItems[val]);
+				setItemTexture(storeItems[i]);
 				Invoke("clearItemTextures", 0.25f);
-				selectPackButton(storeItems[val], storeNames[val]);
+				selectPackButton(storeItems[i], storeNames[i]);
 			}
-			++val;
+			++i;
 		}
 	}
 	/// <summary>
@@ -205,42 +185,34 @@ public class storeScript : MonoBehaviour {
 	/// </summary>
 	public virtual void fadeControl () {
 		if (fadeOut) {
-			var val = fader.color.a+(1*Time.deltaTime);
-			var valloc1 = fader.color;
-			float objectLiteral1;
-			valloc1.a = objectLiteral1 = valloc1.a = val;
-			var val1 = valloc1;
-			fader.color = val1;
+			var faderColor = fader.color;
+			faderColor.a = fader.color.a+(1*Time.deltaTime);
+			fader.color = faderColor;
 			if (fader.color.a>=0.5f) {
 				Application.LoadLevel("menu");
 			}
 		}
 		else if (fader.color.a > 0) {
-			var val2 = fader.color.a-(1*Time.deltaTime);
-			var valloc2 = fader.color;
-			float objectLiteral2;
-			valloc2.a = objectLiteral2 = valloc2.a = val2;
-			var val3 = valloc2;
-			fader.color = val3;
+			var faderColor = fader.color;
+			faderColor.a = fader.color.a-(1*Time.deltaTime);
+			fader.color = faderColor;
 		}
 	}
 	/// <summary>
 	/// A missing ManagerObject leaves manager null, so the earn and home buttons then throw on use.
 	/// </summary>
 	public virtual void checkForDependencies () {
-		var val = GameObject.Find("ManagerObject");
-		var gameObject2 = val;
-		if (gameObject2 == null) {
+		var managerObject = GameObject.Find("ManagerObject");
+		if (managerObject == null) {
 			print("ManagerObject not found, play the game from startup scene.");
 			manager = null;
 		}
 		else {
-			manager = gameObject2.GetComponent<HHManager>();
+			manager = managerObject.GetComponent<HHManager>();
 		}
-		val = GameObject.Find("Persist");
-		gameObject2 = val;
-		if (gameObject2 != null) {
-			persistScript = gameObject2.GetComponent<persistScript>();
+		var persistObject = GameObject.Find("Persist");
+		if (persistObject != null) {
+			persistScript = persistObject.GetComponent<persistScript>();
 		}
 		else {
 			print("you need to run from MainScene to load soomla and persistScript");
@@ -251,70 +223,59 @@ public class storeScript : MonoBehaviour {
 	/// a 1024 high screen the third row (index 2) sits at 512+180-212 = 480.
 	/// </summary>
 	public virtual void addStoreButton (string id, string desc, string price, string pname) {
-		var val = (Screen.height/2)+(180*scaler);
-		var gUIText = buyText[0];
-		var gUIText2 = buyText[1];
+		var rowY = (Screen.height/2)+(180*scaler);
 		// The count of "uiTemp" objects is both the slot index and the limit, so rows must only
 		// ever be tagged here.
-		var val2 = GameObject.FindGameObjectsWithTag("uiTemp").Length;
-		if (val2 >= 6) {
+		var slot = GameObject.FindGameObjectsWithTag("uiTemp").Length;
+		if (slot >= 6) {
 			print("can't fit any more buttons on this screen");
 			return;
 		}
-		val += val2*(-106*scaler);
-		var val4 = (GUITexture)Instantiate(buyRow, new Vector3(0, 0, 5), Quaternion.identity);
-		val4.pixelInset = new Rect((Screen.width-(702*scaler))/2, val, 702*scaler, 141*scaler);
-		val4.name = id;
-		val4.enabled = true;
-		val4.tag = "uiTemp";
+		rowY += slot*(-106*scaler);
+		var row = (GUITexture)Instantiate(buyRow, new Vector3(0, 0, 5), Quaternion.identity);
+		row.pixelInset = new Rect((Screen.width-(702*scaler))/2, rowY, 702*scaler, 141*scaler);
+		row.name = id;
+		row.enabled = true;
+		row.tag = "uiTemp";
 		// Row rect is read after pixelInset is set so clicks match where the row is drawn.
-		buyRects[val2] = val4.GetScreenRect();
-		var val5 = (GUIText)Instantiate(gUIText, new Vector3(0, 0, 6), Quaternion.identity);
-		val5.fontSize = (int)(36*scaler);
-		val5.pixelOffset = new Vector2(Screen.width/2-(200*scaler), val+(60*scaler));
-		val5.text = desc;
-		val5.name = "Buy button";
-		val5.transform.parent = val4.transform;
-		var val6 = (GUIText)Instantiate(gUIText2, new Vector3(0, 0, 6), Quaternion.identity);
-		val6.fontSize = (int)(36*scaler);
-		val6.pixelOffset = new Vector2(Screen.width/2+(165*scaler), val+(60*scaler));
-		val6.text = price;
-		val6.name = "Buy price";
-		val6.transform.parent = val4.transform;
+		buyRects[slot] = row.GetScreenRect();
+		var descText = (GUIText)Instantiate(buyText[0], new Vector3(0, 0, 6), Quaternion.identity);
+		descText.fontSize = (int)(36*scaler);
+		descText.pixelOffset = new Vector2(Screen.width/2-(200*scaler), rowY+(60*scaler));
+		descText.text = desc;
+		descText.name = "Buy button";
+		descText.transform.parent = row.transform;
+		var priceText = (GUIText)Instantiate(buyText[1], new Vector3(0, 0, 6), Quaternion.identity);
+		priceText.fontSize = (int)(36*scaler);
+		priceText.pixelOffset = new Vector2(Screen.width/2+(165*scaler), rowY+(60*scaler));
+		priceText.text = price;
+		priceText.name = "Buy price";
+		priceText.transform.parent = row.transform;
 		// Slot index ties storeItems and storeNames to buyRects for decodeMenu.
-		storeItems[val2] = id;
-		storeNames[val2] = pname;
+		storeItems[slot] = id;
+		storeNames[slot] = pname;
 	}
 	public virtual void clearItemTextures () {
-		var val = GameObject.FindGameObjectsWithTag("uiTemp");
-		var val2 = 0;
-		var array = val;
-		while (val2 < array.Length) {
-			var gameObject = array[val2];
-			gameObject.GetComponent<GUITexture>().texture = buyTextures[0];
-			++val2;
+		foreach (GameObject row in GameObject.FindGameObjectsWithTag("uiTemp")) {
+			row.GetComponent<GUITexture>().texture = buyTextures[0];
 		}
 	}
 	/// <summary>
 	/// Expects exactly one object named with this id; otherwise the texture lookup fails.
 	/// </summary>
 	public virtual void setItemTexture (string id) {
-		var val = GameObject.Find(id);
-		var gameObject2 = val;
-		gameObject2.GetComponent<GUITexture>().texture = buyTextures[1];
+		GameObject.Find(id).GetComponent<GUITexture>().texture = buyTextures[1];
 	}
 	/// <summary>
 	/// Oscillates around the y saved in buildUI by ±6 px at 6.5 rad/s; the click rect stays at the
 	/// resting position.
 	/// </summary>
 	public virtual void bounceButton () {
-		var val = 6.0f;
-		var val2 = earnY+(Mathf.Sin(Time.time*6.5f)*(val));
-		var valloc1 = earnButton.pixelInset;
-		float objectLiteral1;
-		valloc1.y = objectLiteral1 = valloc1.y = val2;
-		var val3 = valloc1;
-		earnButton.pixelInset = val3;
+		var sway = 6.0f;
+		var earnInset = earnButton.pixelInset;
+		earnInset.y = earnY+(Mathf.Sin(Time.time*6.5f)*sway);
+		earnButton.pixelInset = earnInset;
+
 	}
 	public virtual void buildUI () {
 		// Layout is authored for a 768 px wide screen; every size and offset is multiplied by

@@ -33,50 +33,50 @@ public class tools {
 			return result;
 		}
 		var strArray = str.Split(","[0]);
-		UnityScript.Lang.Array val = new int[strArray.Length];
-		var val2 = 0;
-		var array = strArray;
-		while (val2 < array.Length) {
-			var t = array[val2];
-			val[val2] = UnityScript.Lang.UnityBuiltins.parseInt(t);
-			++val2;
+		UnityScript.Lang.Array numbers = new int[strArray.Length];
+		var i = 0;
+		while (i < strArray.Length) {
+			numbers[i] = UnityScript.Lang.UnityBuiltins.parseInt(strArray[i]);
+			++i;
 		}
-		return val;
+		return numbers;
 	}
 	/// <summary>
 	/// Unlike stringToArray, an empty string is not special-cased and gives one element.
 	/// </summary>
 	public virtual UnityScript.Lang.Array stringToFloatArray (string str) {
 		var strArray = str.Split(","[0]);
-		UnityScript.Lang.Array val = new float[strArray.Length];
-		var val2 = 0;
-		while (val2 < strArray.Length) {
-			val[val2] = UnityScript.Lang.UnityBuiltins.parseFloat(strArray[val2]);
-			++val2;
+		UnityScript.Lang.Array numbers = new float[strArray.Length];
+		var i = 0;
+		while (i < strArray.Length) {
+			numbers[i] = UnityScript.Lang.UnityBuiltins.parseFloat(strArray[i]);
+			++i;
 		}
-		return val;
+		return numbers;
 	}
 	public virtual string arrayToString (UnityScript.Lang.Array a) {
-		var val = string.Empty;
-		var val2 = 0;
-		while (val2 < a.length) {
-			val = val+a[val2];
-			if (val2 < a.length-1) {
-				val = val+",";
+		var result = string.Empty;
+		var i = 0;
+		while (i < a.length) {
+			result = result+a[i];
+			if (i < a.length-1) {
+				result = result+",";
 			}
-			++val2;
+			++i;
 		}
-		return val;
+		return result;
 	}
 	/// <summary>
 	/// Minutes, seconds, hundredths: 75.5 gives "1:15:50".
 	/// </summary>
 	public virtual string formatTime (float tm) {
-		var val = (int)tm;
-		var val2 = val/60;
-		var val3 = val%60;
-		var val4 = (int)((tm*100)%100);
-		return string.Format("{0:0}:{1:00}:{2:00}", val2, val3, val4);
+		var totalSeconds = (int)tm;
+		var minutes = totalSeconds/60;
+		var seconds = totalSeconds%60;
+		var hundredths = (int)((tm*100)%100);
+		return string.Format("{0:0}:{1:00}:{2:00}", minutes, seconds, hundredths);
+
+
 	}
 	public virtual void setTransform (GameObject t1, GameObject t2) {
 		t1.transform.position = t2.transform.position;

@@ -40,12 +40,4 @@ namespace UnityScript.Lang {
 		public static int parseInt(string value) { return int.Parse(value, CultureInfo.InvariantCulture); }
 		public static float parseFloat(string value) { return float.Parse(value, CultureInfo.InvariantCulture); }
 	}
-
-	public static class UnityRuntimeServices {
-		public static IEnumerator GetEnumerator(object obj) { return ((IEnumerable)obj).GetEnumerator(); }
-		// UnityScript writes a changed loop variable back into the collection; the scripts never
-		// change it, so there is nothing to write.
-		public static void Update(IEnumerator e, object newValue) {
-		}
-	}
 }
