@@ -104,14 +104,10 @@ public class menuScript : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void setupDelegates()
     {
-        var del = new HHManager.CoinBalanceChangeAction(this.onCoinBalanceChanged);
-        HHManager.OnCoinBalanceChanged += del;
-        var del2 = new HHManager.GoodBalanceChangeAction(this.onGoodBalanceChanged);
-        HHManager.OnGoodBalanceChanged += del2;
-        var del3 = new HHManager.GoodEquippedAction(this.onGoodEquipped);
-        HHManager.OnGoodEquipped += del3;
-        var del4 = new HHManager.GoodUnequippedAction(this.onGoodUnequipped);
-        HHManager.OnGoodUnequipped += del4;
+        HHManager.OnCoinBalanceChanged += this.onCoinBalanceChanged;
+        HHManager.OnGoodBalanceChanged += this.onGoodBalanceChanged;
+        HHManager.OnGoodEquipped += this.onGoodEquipped;
+        HHManager.OnGoodUnequipped += this.onGoodUnequipped;
     }
 
     /// <summary>
@@ -120,14 +116,10 @@ public class menuScript : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void removeDelegates()
     {
-        var del = new HHManager.CoinBalanceChangeAction(this.onCoinBalanceChanged);
-        HHManager.OnCoinBalanceChanged -= del;
-        var del2 = new HHManager.GoodBalanceChangeAction(this.onGoodBalanceChanged);
-        HHManager.OnGoodBalanceChanged -= del2;
-        var del3 = new HHManager.GoodEquippedAction(this.onGoodEquipped);
-        HHManager.OnGoodEquipped -= del3;
-        var del4 = new HHManager.GoodUnequippedAction(this.onGoodUnequipped);
-        HHManager.OnGoodUnequipped -= del4;
+        HHManager.OnCoinBalanceChanged -= this.onCoinBalanceChanged;
+        HHManager.OnGoodBalanceChanged -= this.onGoodBalanceChanged;
+        HHManager.OnGoodEquipped -= this.onGoodEquipped;
+        HHManager.OnGoodUnequipped -= this.onGoodUnequipped;
     }
 
     public virtual void onCoinBalanceChanged( int balance)
@@ -313,8 +305,7 @@ public class menuScript : UnityEngine.MonoBehaviour
     public virtual void alertboxOK( int id)
     {
         UnityEngine.MonoBehaviour.print(("Alertbox OK: " + id));
-        int action = id;
-        if( action == 0 )
+        if( id == 0 )
         {
             persistScript.menuMode = menuMode;
             persistScript.selectedItemCtr = selectedItemCtr;
@@ -372,26 +363,25 @@ public class menuScript : UnityEngine.MonoBehaviour
         int i = 0;
 		while ((i < itemArray.Count)) {
 			if ((storeHelperScript.IsEquipped(itemArray[i]) == true)) {
-				return System.Convert.ToInt32(i);
+				return i;
 			}
 			i = (i + 1);
 		}
-		return System.Convert.ToInt32((0));
+		return 0;
     }
 
     // ACTION METHODS
     public virtual void decodeMenu()
     {
-        string modeKey = menuMode;
-        if( modeKey == "main" )
+        if( menuMode == "main" )
         {
             decodeMainMenu();
         }
-        else if( modeKey == "boost" )
+        else if( menuMode == "boost" )
         {
             decodeBoostMenu();
         }
-        else if( modeKey == "character" )
+        else if( menuMode == "character" )
         {
             decodeCharacterMenu();
         }
@@ -408,22 +398,21 @@ public class menuScript : UnityEngine.MonoBehaviour
         {
 			// The loop checks every entry of rects, and each entry whose rectangle contains the
 			// tap is handled.
-			for ( int i = (0); i < UnityScript.Lang.Extensions.get_length(rects); i++) {
+			for (int i = 0; i < rects.Length; i++) {
 				if ((rects[i].Contains(UnityEngine.Input.mousePosition) == true) && UnityEngine.Input.GetMouseButtonDown((0))) {
-					int action = System.Convert.ToInt32( i );
-					if( action == 0 )
+					if( i == 0 )
 						pressed = true;
-					else if( action == 1 )
+					else if( i == 1 )
 					{
 						pressed = false;
 						StartCoroutine(openCharacterScreen());
 					}
-					else if( action == 2 )
+					else if( i == 2 )
 					{
 						pressed = false;
 						openBoostScreen();
 					}
-					else if( action == 3 )
+					else if( i == 3 )
 					{
 						pressed = false;
 						earnMoreCoins();
@@ -439,17 +428,16 @@ public class menuScript : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void decodeBoostMenu()
     {
-		for ( int i = (0); i < UnityScript.Lang.Extensions.get_length(uiRects); i++) {
+		for (int i = 0; i < uiRects.Length; i++) {
 			if ((uiRects[i].Contains(UnityEngine.Input.mousePosition) == true) && UnityEngine.Input.GetMouseButtonDown((0))) {
-				int action = System.Convert.ToInt32( i );
-				if( action == 0 )
+				if( i == 0 )
 				{
 					menuMode = "main";
 					showCustom( false );
 					this.gameObject.GetComponent<UnityEngine.AudioSource>().PlayOneShot(sounds[2]);
 					this.didOpenMainMenu( false );
 				}
-				else if( action == 1 )
+				else if( i == 1 )
 				{
 					UnityEngine.MonoBehaviour.print("left board button");
 					// Moving left from 0 wraps to the last boost; moving right past the last wraps
@@ -461,7 +449,7 @@ public class menuScript : UnityEngine.MonoBehaviour
 					updateBoost( boardCtr );
 					this.gameObject.GetComponent<UnityEngine.AudioSource>().PlayOneShot(sounds[1]);
 				}
-				else if( action == 2 )
+				else if( i == 2 )
 				{
 					UnityEngine.MonoBehaviour.print("right board button");
 					boardCtr++;
@@ -471,11 +459,11 @@ public class menuScript : UnityEngine.MonoBehaviour
 					updateBoost( boardCtr );
 					this.gameObject.GetComponent<UnityEngine.AudioSource>().PlayOneShot(sounds[1]);
 				}
-				else if( action == 3 )
+				else if( i == 3 )
 				{
 					purchaseItem();
 				}
-				else if( action == 4 )
+				else if( i == 4 )
 				{
 					UnityEngine.Application.LoadLevel("store");
 				}
@@ -485,17 +473,16 @@ public class menuScript : UnityEngine.MonoBehaviour
 
     public virtual void decodeCharacterMenu()
     {
-		for ( int i = (0); i < UnityScript.Lang.Extensions.get_length(uiRects); i++) {
+		for (int i = 0; i < uiRects.Length; i++) {
 			if ((uiRects[i].Contains(UnityEngine.Input.mousePosition) == true) && UnityEngine.Input.GetMouseButtonDown((0))) {
-				int action = System.Convert.ToInt32( i );
-				if( action == 0 )
+				if( i == 0 )
 				{
 					menuMode = "main";
 					showCustom( false );
 					this.gameObject.GetComponent<UnityEngine.AudioSource>().PlayOneShot(sounds[2]);
 					this.didOpenMainMenu( false );
 				}
-				else if( action == 1 )
+				else if( i == 1 )
 				{
 					// Same wrap rule as the boost arrows, but applied to the counter of the
 					// selected outfit category only.
@@ -506,7 +493,7 @@ public class menuScript : UnityEngine.MonoBehaviour
 					updateCustom( ((string) categories[customSelect]), customCounters[customSelect] );
 					this.gameObject.GetComponent<UnityEngine.AudioSource>().PlayOneShot(sounds[2]);
 				}
-				else if( action == 2 )
+				else if( i == 2 )
 				{
 					customCounters[customSelect] = customCounters[customSelect] + 1;
 					if( customCounters[customSelect] > categoryItemCount(((string) categories[customSelect]) ) )
@@ -515,11 +502,11 @@ public class menuScript : UnityEngine.MonoBehaviour
 					updateCustom( ((string) categories[customSelect]), customCounters[customSelect] );
 					this.gameObject.GetComponent<UnityEngine.AudioSource>().PlayOneShot(sounds[2]);
 				}
-				else if( action == 3 )
+				else if( i == 3 )
 				{
 					purchaseItem();
 				}
-				else if( action == 4 )
+				else if( i == 4 )
 				{
 					UnityEngine.Application.LoadLevel("store");
 				}
@@ -532,7 +519,7 @@ public class menuScript : UnityEngine.MonoBehaviour
 
     public virtual void decodeCustomiseMenu()
     {
-		for ( int i = (0); i < UnityScript.Lang.Extensions.get_length(customRects); i++) {
+		for (int i = 0; i < customRects.Length; i++) {
             if (customRects[i].Contains(UnityEngine.Input.mousePosition) == true && UnityEngine.Input.GetMouseButtonDown((0)))
             {
                 setCustomView(0);
@@ -618,12 +605,12 @@ public class menuScript : UnityEngine.MonoBehaviour
     {
         // Sized one larger than the icon list. The extra entry stays at its default and is never
         // filled here.
-        customRects = new UnityEngine.Rect[UnityScript.Lang.Extensions.get_length(customiseIcons) + 1];
+        customRects = new UnityEngine.Rect[customiseIcons.Length + 1];
         // Icons stack downward 92 reference pixels apart, starting 250 below the top edge. With
         // scaler 1 on a 1024-high screen the first is at y 774 and the second at 682.
         float y = UnityEngine.Screen.height - (250 * scaler);
         float x = 36 * scaler;
-        for (int i = 0; i < UnityScript.Lang.Extensions.get_length(customiseIcons); i++)
+        for (int i = 0; i < customiseIcons.Length; i++)
         {
             UnityEngine.Rect pixelInset = customiseIcons[i].pixelInset;
             pixelInset.width = 280 * scaler;
@@ -679,10 +666,10 @@ public class menuScript : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void highlightSelectedIcon( int opt)
     {
-        for( int ctr = 0; ctr < UnityScript.Lang.Extensions.get_length(customiseIcons); ctr++ )
+        for( int ctr = 0; ctr < customiseIcons.Length; ctr++ )
             customiseIcons[ctr].texture = customiseTextures[ctr];
         
-        customiseIcons[opt].texture = customiseTextures[opt + UnityScript.Lang.Extensions.get_length(customiseIcons)];
+        customiseIcons[opt].texture = customiseTextures[opt + customiseIcons.Length];
     }
 
     /// <summary>
@@ -710,14 +697,13 @@ public class menuScript : UnityEngine.MonoBehaviour
     public virtual void showSpecials( string opt)
     {
         bubble.enabled = false;
-        string optKey = opt;
         // Only these two boost ids show a speech bubble; every other id leaves it hidden.
-        if( optKey == "equippable_good_boost_hoverboard_E" )
+        if( opt == "equippable_good_boost_hoverboard_E" )
         {
             bubble.texture = bubbleTextures[1];
             bubble.enabled = true;
         }
-        else if( optKey == "equippable_good_boost_hoverboard_D" )
+        else if( opt == "equippable_good_boost_hoverboard_D" )
         {
             bubble.texture = bubbleTextures[0];
             bubble.enabled = true;
@@ -729,7 +715,7 @@ public class menuScript : UnityEngine.MonoBehaviour
         gameCam.transform.position = camPos[camCtr].transform.position;
         gameCam.transform.rotation = camPos[camCtr].transform.rotation;
         camCtr++;
-        if( camCtr == UnityScript.Lang.Extensions.get_length(camPos) )
+        if( camCtr == camPos.Length )
             camCtr = 0;
         
     }
@@ -772,7 +758,7 @@ public class menuScript : UnityEngine.MonoBehaviour
         Invoke("openEyes", 0.2f);
         // Reschedules itself, so blinking continues every 1 to 3 seconds once started. The int
         // Range excludes 4.
-        Invoke("blink", (float)UnityEngine.Random.Range(1, 4));
+        Invoke("blink", UnityEngine.Random.Range(1, 4));
     }
 
     public virtual void openEyes()
@@ -792,17 +778,16 @@ public class menuScript : UnityEngine.MonoBehaviour
 		}
 		else
 		{
-			UnityEngine.Vector3 pos2 = model.transform.position;
-			pos2.y = 0;
-			model.transform.position = pos2;
+			UnityEngine.Vector3 pos = model.transform.position;
+			pos.y = 0;
+			model.transform.position = pos;
 			showScape();
 			float move = 9;
 			title.enabled = true;
 			// The logo bobs up to 9 pixels either side of logoY, which buildUI records after
 			// layout.
-			float num = logoY + (UnityEngine.Mathf.Sin(UnityEngine.Time.time * 6.5f) * move);
 			UnityEngine.Rect pixelInset = title.pixelInset;
-			pixelInset.y = num;
+			pixelInset.y = logoY + (UnityEngine.Mathf.Sin(UnityEngine.Time.time * 6.5f) * move);
 			title.pixelInset = pixelInset;
 		}
 		if (menuMode == "main" || menuMode == "buy")
@@ -829,9 +814,8 @@ public class menuScript : UnityEngine.MonoBehaviour
 		{
 			// Fades in at 0.4 alpha per second while lowering the master volume, so the game scene
 			// loads about 2.5 seconds after a tap from a clear fader.
-			float value2 = fader.color.a + (0.4f * UnityEngine.Time.deltaTime);
 			UnityEngine.Color color = fader.color;
-			color.a = value2;
+			color.a = fader.color.a + (0.4f * UnityEngine.Time.deltaTime);
 			fader.color = color;
 			UnityEngine.AudioListener.volume -= (0.4f * UnityEngine.Time.deltaTime);
 			if (fader.color.a > 1)
@@ -840,10 +824,9 @@ public class menuScript : UnityEngine.MonoBehaviour
 		}
 		else if (fader.color.a > 0)
 		{
-			float value3 = fader.color.a - (0.4f * UnityEngine.Time.deltaTime);
-			UnityEngine.Color color3 = fader.color;
-			color3.a = value3;
-			fader.color = color3;
+			UnityEngine.Color color = fader.color;
+			color.a = fader.color.a - (0.4f * UnityEngine.Time.deltaTime);
+			fader.color = color;
 		}
 		UnityEngine.Quaternion rotation = model.transform.rotation;
 		// Sets the y component of the quaternion directly, not an Euler angle, so the result
@@ -918,16 +901,16 @@ public class menuScript : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual System.Collections.IEnumerator showScreen()
     {
-        string modeKey = menuMode;
-        if( modeKey == "buy" )
+        if( menuMode == "buy" )
         {
             UnityEngine.Application.LoadLevel("store");
         }
-        else if( modeKey == "boost" )
+        else if( menuMode == "boost" )
         {
             openBoostScreen();
         }
-        else if( modeKey == "character" )
+        else if( menuMode == "character" )
+
         {
             // Character mode waits briefly before opening.
             yield return new UnityEngine.WaitForSeconds(0.2f);
@@ -1017,96 +1000,96 @@ public class menuScript : UnityEngine.MonoBehaviour
 			mainMenuButtons[i].pixelInset = pixelInset;
 			i = (i + 1);
 		}
-		UnityEngine.Rect pixelInset4 = mainMenuButtons[0].pixelInset;
-		pixelInset4.x = 16 * scaler;
-		mainMenuButtons[0].pixelInset = pixelInset4;
-		UnityEngine.Rect pixelInset5 = mainMenuButtons[1].pixelInset;
+		UnityEngine.Rect leftButtonInset = mainMenuButtons[0].pixelInset;
+		leftButtonInset.x = 16 * scaler;
+		mainMenuButtons[0].pixelInset = leftButtonInset;
+		UnityEngine.Rect rightButtonInset = mainMenuButtons[1].pixelInset;
 		// The right-hand button is 230 wide and sits 270 from the right edge, leaving a 40-pixel
 		// margin.
-		pixelInset5.x = UnityEngine.Screen.width - (270 * scaler);
-		mainMenuButtons[1].pixelInset = pixelInset5;
-		UnityEngine.Rect pixelInset6 = mainMenuButtons[2].pixelInset;
-		pixelInset6.x = (UnityEngine.Screen.width / 2) - (128 * scaler);
-		mainMenuButtons[2].pixelInset = pixelInset6;
+		rightButtonInset.x = UnityEngine.Screen.width - (270 * scaler);
+		mainMenuButtons[1].pixelInset = rightButtonInset;
+		UnityEngine.Rect middleButtonInset = mainMenuButtons[2].pixelInset;
+		middleButtonInset.x = (UnityEngine.Screen.width / 2) - (128 * scaler);
+		mainMenuButtons[2].pixelInset = middleButtonInset;
 		uiRects = new UnityEngine.Rect[5];
-		UnityEngine.Rect pixelInset7 = homeButton.pixelInset;
-		pixelInset7.width = 256 * scaler;
-		pixelInset7.height = 88 * scaler;
-		pixelInset7.x = 32 * scaler;
-		pixelInset7.y = UnityEngine.Screen.height - (120 * scaler);
-		homeButton.pixelInset = pixelInset7;
+		UnityEngine.Rect homeInset = homeButton.pixelInset;
+		homeInset.width = 256 * scaler;
+		homeInset.height = 88 * scaler;
+		homeInset.x = 32 * scaler;
+		homeInset.y = UnityEngine.Screen.height - (120 * scaler);
+		homeButton.pixelInset = homeInset;
 		uiRects[0] = homeButton.GetScreenRect();
-		UnityEngine.Rect pixelInset11 = arrows[0].pixelInset;
-		pixelInset11.width = 115 * scaler;
-		pixelInset11.height = 200 * scaler;
-		pixelInset11.x = 16 * scaler;
-		pixelInset11.y = 20 * scaler;
-		arrows[0].pixelInset = pixelInset11;
+		UnityEngine.Rect leftArrowInset = arrows[0].pixelInset;
+		leftArrowInset.width = 115 * scaler;
+		leftArrowInset.height = 200 * scaler;
+		leftArrowInset.x = 16 * scaler;
+		leftArrowInset.y = 20 * scaler;
+		arrows[0].pixelInset = leftArrowInset;
 		uiRects[1] = arrows[0].GetScreenRect();
-		UnityEngine.Rect pixelInset15 = arrows[1].pixelInset;
-		pixelInset15.width = 115 * scaler;
-		pixelInset15.height = 200 * scaler;
-		pixelInset15.x = UnityEngine.Screen.width - (120 * scaler);
-		pixelInset15.y = 20 * scaler;
-		arrows[1].pixelInset = pixelInset15;
+		UnityEngine.Rect rightArrowInset = arrows[1].pixelInset;
+		rightArrowInset.width = 115 * scaler;
+		rightArrowInset.height = 200 * scaler;
+		rightArrowInset.x = UnityEngine.Screen.width - (120 * scaler);
+		rightArrowInset.y = 20 * scaler;
+		arrows[1].pixelInset = rightArrowInset;
 		uiRects[2] = arrows[1].GetScreenRect();
-		UnityEngine.Rect pixelInset19 = selectButton.pixelInset;
-		pixelInset19.width = 320 * scaler;
-		pixelInset19.height = 88 * scaler;
-		pixelInset19.x = (UnityEngine.Screen.width / 2) - (160 * scaler);
-		pixelInset19.y = 30 * scaler;
-		selectButton.pixelInset = pixelInset19;
+		UnityEngine.Rect selectInset = selectButton.pixelInset;
+		selectInset.width = 320 * scaler;
+		selectInset.height = 88 * scaler;
+		selectInset.x = (UnityEngine.Screen.width / 2) - (160 * scaler);
+		selectInset.y = 30 * scaler;
+		selectButton.pixelInset = selectInset;
 		uiRects[3] = selectButton.GetScreenRect();
-		UnityEngine.Rect pixelInset23 = coinBack.pixelInset;
-		pixelInset23.width = 320 * scaler;
-		pixelInset23.height = 86 * scaler;
-		pixelInset23.x = UnityEngine.Screen.width - (340 * scaler);
-		pixelInset23.y = UnityEngine.Screen.height - (116 * scaler);
-		coinBack.pixelInset = pixelInset23;
+		UnityEngine.Rect coinInset = coinBack.pixelInset;
+		coinInset.width = 320 * scaler;
+		coinInset.height = 86 * scaler;
+		coinInset.x = UnityEngine.Screen.width - (340 * scaler);
+		coinInset.y = UnityEngine.Screen.height - (116 * scaler);
+		coinBack.pixelInset = coinInset;
 		coinBack.enabled = false;
 		uiRects[4] = coinBack.GetScreenRect();
-		UnityEngine.Vector2 pixelOffset = best.pixelOffset;
-		pixelOffset.y = UnityEngine.Screen.height - (434 * scaler);
-		pixelOffset.x = UnityEngine.Screen.width / 2;
-		best.pixelOffset = pixelOffset;
+		UnityEngine.Vector2 bestOffset = best.pixelOffset;
+		bestOffset.y = UnityEngine.Screen.height - (434 * scaler);
+		bestOffset.x = UnityEngine.Screen.width / 2;
+		best.pixelOffset = bestOffset;
 		best.text = "Tap to Play";
 		best.fontSize = ((int)(48 * scaler));
-		UnityEngine.Rect pixelInset27 = title.pixelInset;
-		pixelInset27.width = 620 * scaler;
-		pixelInset27.height = 220 * scaler;
-		pixelInset27.x = (UnityEngine.Screen.width / 2) - (310 * scaler);
-		pixelInset27.y = UnityEngine.Screen.height - (320 * scaler);
-		title.pixelInset = pixelInset27;
+		UnityEngine.Rect titleInset = title.pixelInset;
+		titleInset.width = 620 * scaler;
+		titleInset.height = 220 * scaler;
+		titleInset.x = (UnityEngine.Screen.width / 2) - (310 * scaler);
+		titleInset.y = UnityEngine.Screen.height - (320 * scaler);
+		title.pixelInset = titleInset;
 		logoY = title.pixelInset.y;
-		UnityEngine.Vector2 pixelOffset3 = coright.pixelOffset;
-		pixelOffset3.y = 32 * scaler;
-		pixelOffset3.x = UnityEngine.Screen.width / 2;
-		coright.pixelOffset = pixelOffset3;
+		UnityEngine.Vector2 corightOffset = coright.pixelOffset;
+		corightOffset.y = 32 * scaler;
+		corightOffset.x = UnityEngine.Screen.width / 2;
+		coright.pixelOffset = corightOffset;
 		coright.fontSize = ((int)(22 * scaler));
 		customiseText[0].text = totalCoins.ToString();
 		customiseText[0].fontSize = ((int)(36 * scaler));
-		UnityEngine.Vector2 pixelOffset5 = customiseText[0].pixelOffset;
-		pixelOffset5.x = (UnityEngine.Screen.width / 2) + (210 * scaler);
-		pixelOffset5.y = UnityEngine.Screen.height - (78 * scaler);
-		customiseText[0].pixelOffset = pixelOffset5;
+		UnityEngine.Vector2 coinsOffset = customiseText[0].pixelOffset;
+		coinsOffset.x = (UnityEngine.Screen.width / 2) + (210 * scaler);
+		coinsOffset.y = UnityEngine.Screen.height - (78 * scaler);
+		customiseText[0].pixelOffset = coinsOffset;
 		customiseText[1].text = string.Empty;
 		customiseText[1].fontSize = ((int)(50 * scaler));
-		UnityEngine.Vector2 pixelOffset7 = customiseText[1].pixelOffset;
-		pixelOffset7.x = UnityEngine.Screen.width / 2;
-		pixelOffset7.y = 210 * scaler;
-		customiseText[1].pixelOffset = pixelOffset7;
+		UnityEngine.Vector2 nameOffset = customiseText[1].pixelOffset;
+		nameOffset.x = UnityEngine.Screen.width / 2;
+		nameOffset.y = 210 * scaler;
+		customiseText[1].pixelOffset = nameOffset;
 		customiseText[2].text = string.Empty;
 		customiseText[2].fontSize = ((int)(32 * scaler));
-		UnityEngine.Vector2 pixelOffset9 = customiseText[2].pixelOffset;
-		pixelOffset9.x = UnityEngine.Screen.width / 2;
-		pixelOffset9.y = 160 * scaler;
-		customiseText[2].pixelOffset = pixelOffset9;
+		UnityEngine.Vector2 descriptionOffset = customiseText[2].pixelOffset;
+		descriptionOffset.x = UnityEngine.Screen.width / 2;
+		descriptionOffset.y = 160 * scaler;
+		customiseText[2].pixelOffset = descriptionOffset;
 		customiseText[3].text = string.Empty;
 		customiseText[3].fontSize = ((int)(40 * scaler));
-		UnityEngine.Vector2 pixelOffset11 = customiseText[3].pixelOffset;
-		pixelOffset11.x = (UnityEngine.Screen.width / 2) + (15 * scaler);
-		pixelOffset11.y = 90 * scaler;
-		customiseText[3].pixelOffset = pixelOffset11;
+		UnityEngine.Vector2 priceOffset = customiseText[3].pixelOffset;
+		priceOffset.x = (UnityEngine.Screen.width / 2) + (15 * scaler);
+		priceOffset.y = 90 * scaler;
+		customiseText[3].pixelOffset = priceOffset;
 		// Maps main menu actions: 1 is the right button (characters), 2 the left (boosts), 3 the
 		// centre (earn coins). Entry 4 is left at its default.
 		rects = new UnityEngine.Rect[5];
@@ -1114,17 +1097,17 @@ public class menuScript : UnityEngine.MonoBehaviour
 		rects[1] = mainMenuButtons[1].GetScreenRect();
 		rects[2] = mainMenuButtons[0].GetScreenRect();
 		rects[3] = mainMenuButtons[2].GetScreenRect();
-		UnityEngine.Rect pixelInset31 = bubble.pixelInset;
-		pixelInset31.width = 256 * scaler;
-		pixelInset31.height = 256 * scaler;
-		pixelInset31.x = 64 * scaler;
-		pixelInset31.y = UnityEngine.Screen.height - (450 * scaler);
-		bubble.pixelInset = pixelInset31;
+		UnityEngine.Rect bubbleInset = bubble.pixelInset;
+		bubbleInset.width = 256 * scaler;
+		bubbleInset.height = 256 * scaler;
+		bubbleInset.x = 64 * scaler;
+		bubbleInset.y = UnityEngine.Screen.height - (450 * scaler);
+		bubble.pixelInset = bubbleInset;
 		bubble.enabled = false;
-		UnityEngine.Rect pixelInset35 = fader.pixelInset;
-		pixelInset35.width = UnityEngine.Screen.width;
-		pixelInset35.height = UnityEngine.Screen.height;
-		fader.pixelInset = pixelInset35;
+		UnityEngine.Rect faderInset = fader.pixelInset;
+		faderInset.width = UnityEngine.Screen.width;
+		faderInset.height = UnityEngine.Screen.height;
+		fader.pixelInset = faderInset;
 	}
     public virtual void Main()
     {
