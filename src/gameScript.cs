@@ -215,9 +215,8 @@ public class gameScript : MonoBehaviour
 		// The fade-out reaches full alpha in 2 s.
 		if(doFade) {
 			if(fader.color.a < 1) {
-				float a = fader.color.a + (0.5f * Time.deltaTime);
 				Color c = fader.color;
-				c.a = a;
+				c.a = fader.color.a + (0.5f * Time.deltaTime);
 				fader.color = c;
 			}
 		}
@@ -317,7 +316,7 @@ public class gameScript : MonoBehaviour
 			// This counts frames where the downward ray hits exactly one collider while on the
 			// floor. After more than 100 such frames in a row it forces a "Back" crash. When
 			// nothing is hit, the loop does not run and the counter keeps its value.
-			if (hits.get_length() == 1 && this.onfloor) {
+			if (hits.Length == 1 && this.onfloor) {
 				floorCtr++;
 				if (this.floorCtr > 100)
 					doCollision("Back");
@@ -334,16 +333,14 @@ public class gameScript : MonoBehaviour
 	public virtual void positionPlayer () {
 		//board synce
 		board.transform.position = Vector3.Lerp(board.transform.position, player.transform.position, 20 * Time.smoothDeltaTime);
-		float tempy = boardDummy.transform.position.y;
 		Vector3 poz = board.transform.position;
-		poz.y = tempy;
+		poz.y = boardDummy.transform.position.y;
 		board.transform.position = poz;
 
 		//cam follow
-		float thisy =  board.transform.position.x;
-		Vector3 tempvar = camDummy.transform.position;
-		tempvar.x = thisy;
-		camDummy.transform.position = tempvar;
+		Vector3 camPos = camDummy.transform.position;
+		camPos.x = board.transform.position.x;
+		camDummy.transform.position = camPos;
 
 		//shadow sync
 		if (onfloor) {
@@ -351,10 +348,9 @@ public class gameScript : MonoBehaviour
 			playerShadow.transform.Translate(0,0.15f,0.25f);
 		}
 		else {
-			var tvar = board.transform.position.x;
-			var vvar = playerShadow.transform.position;
-			vvar.x = tvar;
-			playerShadow.transform.position = vvar;
+			var shadowPos = playerShadow.transform.position;
+			shadowPos.x = board.transform.position.x;
+			playerShadow.transform.position = shadowPos;
 		}
 		gameCam.transform.position = Vector3.Lerp(gameCam.transform.position, camDummy.transform.position,5*Time.smoothDeltaTime);       
 	}
@@ -453,10 +449,7 @@ public class gameScript : MonoBehaviour
 		RaycastHit hit;
 		hit = default(RaycastHit);
 		if (Physics.Raycast(board.transform.position, board.transform.right, out hit, 1)) {
-			bool flag = false;
-			if(hit.transform.gameObject.tag =="leftSide")
-				flag = true;
-			if (flag) {
+			if (hit.transform.gameObject.tag == "leftSide") {
 				hspeed *= 0.8f;
 				print("player left movement slowed");
 			}
@@ -478,10 +471,7 @@ public class gameScript : MonoBehaviour
 		RaycastHit hit;
 		hit = default(RaycastHit);
 		if (Physics.Raycast(board.transform.position, -board.transform.right, out hit, 1)) {
-			bool flag = false;
-			if(hit.transform.gameObject.tag =="rightSide")
-				flag = true;
-			if (flag) {
+			if (hit.transform.gameObject.tag == "rightSide") {
 				hspeed *= 0.8f;
 				print("player right movement slowed");
 			}
@@ -550,14 +540,14 @@ public class gameScript : MonoBehaviour
 	public virtual void fullPower () {
 		noPower = false;
 		this.speed = this.maxSpeed;
-		this.uiScript.powerLevel = this.uiScript.powerImages.get_length() - 1;
+		this.uiScript.powerLevel = this.uiScript.powerImages.Length - 1;
 		this.uiScript.updateBatteryIcon();
 		this.uiScript.battery.enabled = true;
 	}
 
 	public virtual void stopSign () {
 		freezeTraffic = true;
-		Invoke("unfreezeTraffic",(float)3);
+		Invoke("unfreezeTraffic",3);
 	}
 
 	public virtual void unfreezeTraffic () {
@@ -625,11 +615,11 @@ public class gameScript : MonoBehaviour
 	}
 
 	public virtual void checkForAirtime () {
-		Vector3 vvar;
+		Vector3 camPos;
 		if (!onfloor) {
-			vvar = camDummy.transform.position;
-			vvar.y = boardDummy.transform.position.y + 2f;
-			camDummy.transform.position = vvar;
+			camPos = camDummy.transform.position;
+			camPos.y = boardDummy.transform.position.y + 2f;
+			camDummy.transform.position = camPos;
 			board.transform.Rotate(0,airTimeSpinSpeed * Time.smoothDeltaTime,0);
 		}
 	}
@@ -711,7 +701,7 @@ public class gameScript : MonoBehaviour
 	}
 
 	public virtual void openLanes () {
-		for(int i=0; i<roadLanes.get_length(); i++)
+		for(int i=0; i<roadLanes.Length; i++)
 			roadLanes[i].SetActive(true);
 	}
 
@@ -752,9 +742,8 @@ public class gameScript : MonoBehaviour
 	/// The intro fades the screen in at 0.5 alpha per second.
 	/// </summary>
 	public virtual void doGameStart () {
-		float a = fader.color.a - (0.5f * Time.deltaTime);
 		Color c = fader.color;
-		c.a = a;
+		c.a = fader.color.a - (0.5f * Time.deltaTime);
 		fader.color = c;
 		if(!lookDog) {
 			gameCam.transform.Translate(-0.15f * Time.deltaTime,0.05f *Time.deltaTime,-0.2f *Time.deltaTime);
@@ -777,7 +766,7 @@ public class gameScript : MonoBehaviour
 		gameObject.GetComponent<AudioSource>().PlayOneShot(sounds[4]);
 		if (manager != null)
 			manager.GameWillEnd(coins,HHManager.GameOverReason.BatteryDepleted);
-		Invoke("exitGame",(float)3);
+		Invoke("exitGame",3);
 		doFade = true;
 	}
 
@@ -798,23 +787,20 @@ public class gameScript : MonoBehaviour
 		} else {
 			if (playerStuckTo != null) {
 				playerSkin.transform.position = playerStuckTo.transform.position;
-				float skinZ = playerStuckToZpos;
-				Vector3 temp = playerSkin.transform.position;
-				temp.z = skinZ;
-				playerSkin.transform.position = temp;
+				Vector3 skinPos = playerSkin.transform.position;
+				skinPos.z = playerStuckToZpos;
+				playerSkin.transform.position = skinPos;
 				playerSkin.transform.Translate(0,0.1f,0.8f);
 				gameCam.transform.position = playerStuckTo.transform.position;
-				float camZ = playerStuckToZpos;
-				Vector3 temp2 = gameCam.transform.position;
-				temp2.z = camZ;
-				gameCam.transform.position = temp2;
+				Vector3 camPos = gameCam.transform.position;
+				camPos.z = playerStuckToZpos;
+				gameCam.transform.position = camPos;
 				gameCam.transform.Translate(0,0.4f,-5);
 				camDummy.transform.position = gameCam.transform.position;
 			} else {
-				var varX = board.transform.position.x;
-				var varY = camDummy.transform.position;
-				varY.x = varX;
-				camDummy.transform.position = varY;              
+				var camPos = camDummy.transform.position;
+				camPos.x = board.transform.position.x;
+				camDummy.transform.position = camPos;              
 				gameCam.transform.position = Vector3.Lerp(gameCam.transform.position, camDummy.transform.position,1*Time.smoothDeltaTime);
 				gameCam.transform.rotation = Quaternion.Lerp(gameCam.transform.rotation,camDummy.transform.rotation,10*Time.smoothDeltaTime);
 			}
@@ -910,10 +896,10 @@ public class gameScript : MonoBehaviour
 	/// Forward motion is shown by turning the level about x by speed degrees per second.
 	/// </summary>
 	public virtual void updateTrack () {
-		float thisr = level.transform.eulerAngles.x;
+		float oldAngle = level.transform.eulerAngles.x;
 		level.transform.Rotate(speed * Time.deltaTime,0,0);
-		float val = level.transform.eulerAngles.x;
-		updateScore(thisr,val);
+		float newAngle = level.transform.eulerAngles.x;
+		updateScore(oldAngle,newAngle);
 	}
 
 	/// <summary>
@@ -960,7 +946,7 @@ public class gameScript : MonoBehaviour
 		GameWillEnd();
 		// The fade starts at 2 s and the scene changes at 3 s, so the screen is partly dark when
 		// the game-over level loads.
-		Invoke("exitGame",(float)3);
+		Invoke("exitGame",3);
 		onfloor = true;
 		Invoke("startFade",2);
 		this.gameState = "gameOver";
@@ -1046,13 +1032,11 @@ public class gameScript : MonoBehaviour
 		level.transform.eulerAngles = tempVec;
 		this.coinPos = new float[2];
 		Screen.sleepTimeout = -1;
-		int screenWidth = Screen.width;
 		Rect tempRect = fader.pixelInset;
-		tempRect.width = screenWidth;
+		tempRect.width = Screen.width;
 		fader.pixelInset = tempRect;
-		int screenHeight = Screen.height;
 		Rect tempRect2 = fader.pixelInset;
-		tempRect2.height = screenHeight;
+		tempRect2.height = Screen.height;
 		fader.pixelInset = tempRect2;       
 	}
 

@@ -910,7 +910,6 @@ public class menuScript : UnityEngine.MonoBehaviour
             openBoostScreen();
         }
         else if( menuMode == "character" )
-
         {
             // Character mode waits briefly before opening.
             yield return new UnityEngine.WaitForSeconds(0.2f);

@@ -275,7 +275,6 @@ public class storeScript : MonoBehaviour {
 		var earnInset = earnButton.pixelInset;
 		earnInset.y = earnY+(Mathf.Sin(Time.time*6.5f)*sway);
 		earnButton.pixelInset = earnInset;
-
 	}
 	public virtual void buildUI () {
 		// Layout is authored for a 768 px wide screen; every size and offset is multiplied by

@@ -75,8 +75,6 @@ public class tools {
 		var seconds = totalSeconds%60;
 		var hundredths = (int)((tm*100)%100);
 		return string.Format("{0:0}:{1:00}:{2:00}", minutes, seconds, hundredths);
-
-
 	}
 	public virtual void setTransform (GameObject t1, GameObject t2) {
 		t1.transform.position = t2.transform.position;

@@ -51,6 +51,5 @@ public class trafficScript : MonoBehaviour {
 		var drive = (driveScript)newCar.AddComponent(typeof(driveScript));
 		drive.isLeft = left;
 		drive.spawner = transform.gameObject;
-
 	}
 }
