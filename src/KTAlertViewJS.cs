@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -42,6 +41,6 @@ public class KTAlertViewJS : MonoBehaviour
 
     public virtual void AlertViewTappedJS(string resultString)
     {
-        print(RuntimeServices.op_Addition("result= ", resultString));
+        print("result= " + resultString);
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the UnityScript runtime library (UnityScript.Lang) that the converted scripts call:
-// the list-backed Array, its length extension and the parse built-ins. No registry serves it.
+// the list-backed Array and the parse built-ins. No registry serves it.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -30,10 +30,6 @@ namespace UnityScript.Lang {
 			}
 			return result;
 		}
-	}
-
-	public static class Extensions {
-		public static int get_length(this System.Array a) { return a.Length; }
 	}
 
 	public static class UnityBuiltins {

@@ -1,5 +1,5 @@
 // Stand-in for the Boo runtime helpers (Boo.Lang.Runtime.RuntimeServices) that the converted
-// UnityScript calls for coercion, unboxing, equality and string addition. No registry serves Boo.
+// UnityScript calls for coercion, unboxing and equality. No registry serves Boo.
 using System;
 using System.Globalization;
 
@@ -12,6 +12,5 @@ namespace Boo.Lang.Runtime {
 		public static bool UnboxBoolean(object value) { return Convert.ToBoolean(value, CultureInfo.InvariantCulture); }
 		public static int UnboxInt32(object value) { return Convert.ToInt32(value, CultureInfo.InvariantCulture); }
 		public static float UnboxSingle(object value) { return Convert.ToSingle(value, CultureInfo.InvariantCulture); }
-		public static string op_Addition(string lhs, string rhs) { return lhs + rhs; }
 	}
 }
