@@ -70,14 +70,14 @@ public class uiScript : MonoBehaviour{
 	// Use this for initialization
 	public virtual void Start () {
 		gameController = GameObject.FindWithTag("gameCtr");
-		gameScript = (gameScript)gameController.GetComponent(typeof(gameScript));
+		gameScript = gameController.GetComponent<gameScript>();
 		
 		GameObject managerObject = GameObject.Find( "ManagerObject" );
 		if( managerObject == null ) {
 			print("ManagerObject not found, play the game from startup scene.");
 			manager = null;
 		} else
-			manager = (HHManager)managerObject.GetComponent( typeof(HHManager) );
+			manager = managerObject.GetComponent<HHManager>();
 		
 		rects = new Rect[2];
 		
@@ -234,9 +234,8 @@ public class uiScript : MonoBehaviour{
 		
 		if( messageFadout ) {
 			// Alpha drops 0.5 per second, so a message shown at alpha 1 fades out in about 2 s.
-			float alpha = messageText.color.a - (0.5f * Time.deltaTime);
 			Color tempC = messageText.color;
-			tempC.a = alpha;
+			tempC.a = messageText.color.a - (0.5f * Time.deltaTime);
 			messageText.color = tempC;
 			if( messageText.color.a <= 0 )
 				messageFadout = false;
@@ -275,13 +274,12 @@ public class uiScript : MonoBehaviour{
 		int i = 0;
 		while( i < rects.Length ) {
 			if( rects[i].Contains(Input.mousePosition) && Input.GetMouseButtonDown(0) ) {
-				var rect_local = i;
-				if( rect_local == 0 ) {
+				if( i == 0 ) {
 					if( gameScript.gameState == "gameStart" ) { 
 						gameScript.skipIntro();
 						skip.enabled = false;
 					}
-				} else if( rect_local == 1 && !wasPaused ) {
+				} else if( i == 1 && !wasPaused ) {
 					paused = !paused;  
 					
 					if( paused )
@@ -317,19 +315,13 @@ public class uiScript : MonoBehaviour{
 	}
 	
 	public virtual void uiVisible(bool opt ) {
-		int i = 0;
-		GUIText[] ba = uiText;
-		int len = ba.Length;
-		while (i < len)
+		foreach (GUIText text in uiText)
 		{
-			ba[i].enabled = opt;
-			i++;
+			text.enabled = opt;
 		}
-		int j = 0;
-		GUITexture[] ab = uiImages;
-		for (int len2 = ab.Length; j < len2; j++)
+		foreach (GUITexture image in uiImages)
 		{
-			ab[j].enabled = opt;
+			image.enabled = opt;
 		}
 		// Every call hides the skip button, whether showing or hiding. Start re-enables it right
 		// after its own hide call.
@@ -355,7 +347,7 @@ public class uiScript : MonoBehaviour{
 	public virtual void showHelp() {
 		
 		showMessage("turn to steer", 1 );
-		help.texture = helpImages[helpCtr] as Texture2D;
+		help.texture = helpImages[helpCtr];
 		helpCtr++;
 		if( helpCtr > 2 )
 			helpCtr = 0;
@@ -364,7 +356,7 @@ public class uiScript : MonoBehaviour{
 	public virtual void showHelp2() {
 		showMessage("tap or tilt forward to go fast", 1 );
 		help.enabled = true;
-		help.texture = helpImages[helpCtr] as Texture2D;
+		help.texture = helpImages[helpCtr];
 		helpCtr++;
 		if( helpCtr > 4 )
 			helpCtr = 3;
@@ -414,7 +406,7 @@ public class uiScript : MonoBehaviour{
 	
 	public virtual void updateBatteryIcon() {
 		
-		gauge.texture = powerImages[powerLevel] as Texture2D;
+		gauge.texture = powerImages[powerLevel];
 	}
 	
 	public virtual void flashBattery() {
@@ -423,8 +415,8 @@ public class uiScript : MonoBehaviour{
 			return;
 		
 		if( gauge.texture == powerImages[1] )
-			gauge.texture = powerImages[0] as Texture2D;
-		else gauge.texture = powerImages[1] as Texture2D;
+			gauge.texture = powerImages[0];
+		else gauge.texture = powerImages[1];
 
 		// The sound plays only on the half of the flash cycle that shows image 0, once every 0.5
 		// s.
@@ -439,10 +431,9 @@ public class uiScript : MonoBehaviour{
 		
 		// The display truncates to whole points. The manager receives scoreStep, not the total.
 		score = Mathf.FloorToInt(gameScript.score);
-		double s = gameScript.scoreStep;
 		scoreText.text = zeroed(((int)score), 4 );
 		if( gameScript.manager != null ) {
-			gameScript.manager.IncrementDistanceScore(s);
+			gameScript.manager.IncrementDistanceScore(gameScript.scoreStep);
 		}
 	}
 	
@@ -451,7 +442,7 @@ public class uiScript : MonoBehaviour{
 		if( gameScript.gameState == "gameOver" )
 			yield break;
 		
-		coinText.text = zeroed((int)gameScript.coins, 3 );
+		coinText.text = zeroed(gameScript.coins, 3 );
 		// The coin text enlarges for 0.2 s as a pulse, then returns to the 38 base size used in
 		// Start.
 		coinText.fontSize = (int)(48 * scaler);
@@ -467,7 +458,7 @@ public class uiScript : MonoBehaviour{
 	public virtual string zeroed(int num, int zeros ) {
 		string numStr = num.ToString();
 		string str = null;
-		for (int num2 = numStr.Length; num2 < zeros; num2++)
+		for (int length = numStr.Length; length < zeros; length++)
 		{
 			str = str + "0";
 		}
