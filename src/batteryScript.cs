@@ -17,7 +17,7 @@ public class batteryScript : MonoBehaviour
         gameController = GameObject.FindWithTag("gameCtr");
         this.gameScript = gameController.GetComponent<gameScript>();
         // A random start angle keeps neighbouring pickups from spinning in step.
-        transform.Rotate(0, (float)UnityEngine.Random.Range(1, 360), 0);
+        transform.Rotate(0, UnityEngine.Random.Range(1, 360), 0);
         // Stored but never read here.
         ypos = transform.position.y;
     }

@@ -17,7 +17,7 @@ public class coinScript : MonoBehaviour
     {
         gameController = GameObject.FindWithTag("gameCtr");
         this.gameScript = gameController.GetComponent<gameScript>();
-        transform.Rotate(0, (float)UnityEngine.Random.Range(1, 360), 0);
+        transform.Rotate(0, UnityEngine.Random.Range(1, 360), 0);
     }
 
     public virtual void Update()

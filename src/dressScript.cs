@@ -99,7 +99,7 @@ public class dressScript : MonoBehaviour {
         viewList = defaultEquippedGoods();
 		GameObject persistG = GameObject.Find("Persist");
 		if(persistG!=null) {
-			persistScript = persistG.GetComponent<persistScript>() as persistScript;
+			persistScript = persistG.GetComponent<persistScript>();
 		}
         // The dresser outlives scene loads so that the menu and game scenes share one instance and
         // one viewList.
@@ -194,7 +194,7 @@ public class dressScript : MonoBehaviour {
 		
 
 		string selectedHats = getEquippedItem("Hats", selectedCategory);
-		string selectedGlasses = getEquippedItem("Glasses", selectedCategory);;
+		string selectedGlasses = getEquippedItem("Glasses", selectedCategory);
 		string selectedHeadphones = getEquippedItem("Headphones", selectedCategory);
         string selectedBackpacks = getEquippedItem("Backpacks", selectedCategory);
 		string selectedTops = getEquippedItem("Tops", selectedCategory);
@@ -214,7 +214,7 @@ public class dressScript : MonoBehaviour {
 
         // Bones are looked up by name on each call, so renaming "head" or "Bone  4" in the rig
         // leaves accessories unattached.
-        Component[] children = (Component[])playerSkin.GetComponentsInChildren(typeof(Transform));
+        Component[] children = playerSkin.GetComponentsInChildren(typeof(Transform));
 		
 		foreach( Transform c in children ) {
 			if(c.name == "head") {
@@ -267,7 +267,7 @@ public class dressScript : MonoBehaviour {
 		Backpacks.name = "Backpack";
 
 
-		children = (Component[])playerSkin.GetComponentsInChildren(typeof(Transform));
+		children = playerSkin.GetComponentsInChildren(typeof(Transform));
 		foreach( Transform c in children )
 			
 		{

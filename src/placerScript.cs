@@ -90,9 +90,8 @@ public class placerScript : MonoBehaviour
 				newpos = left + Random.Range(4.5f, 6);
 			else 
 				newpos = right - Random.Range(4.5f, 6);
-			float xpos = newpos;
 			Vector3 position = transform.position;
-			position.x = xpos;
+			position.x = newpos;
 			transform.position = position;
 			if (checkSmalls (transform.position)) {
 				Destroy (gameObject);
@@ -108,9 +107,8 @@ public class placerScript : MonoBehaviour
 			// destroy them.
 			right = 1;
 			newpos = left + Random.Range(3.5f, 6);
-			float xpos = newpos;
 			Vector3 position = transform.position;
-			position.x = xpos;
+			position.x = newpos;
 			transform.position = position;
 		}
 		if (gameObject.name == "obstacle") {
@@ -126,9 +124,8 @@ public class placerScript : MonoBehaviour
 				newpos = left + Random.Range(0.2f, 3.5f);
 			else 
 				newpos = right - Random.Range(0.2f, 3.5f);
-			float xpos = newpos;
 			Vector3 position = transform.position;
-			position.x = xpos;
+			position.x = newpos;
 			transform.position = position;
 		}
 		if (gameObject.name == "pickup") {
@@ -171,9 +168,8 @@ public class placerScript : MonoBehaviour
 				newpos = left + Random.Range(2.5f, 5.5f);
 			else 
 				newpos = right - Random.Range(2.5f, 5.5f);
-			float xpos = newpos;
 			Vector3 position = transform.position;
-			position.x = xpos;
+			position.x = newpos;
 			transform.position = position;
 			// Coins for the ramp are spawned after it has been moved sideways so they line up with
 			// its final position.
@@ -274,7 +270,7 @@ public class placerScript : MonoBehaviour
 			if (gameObject.name == "coin") {
 				transform.Translate(0, 0.3f, 0);
 				transform.GetChild(0).gameObject.SetActive(true);
-				coinScript cScript = (coinScript)gameObject.AddComponent(typeof(coinScript));
+				gameObject.AddComponent(typeof(coinScript));
 			}
 			if (gameObject.name == "lowLeft") {
 				transform.Translate(0, 0.35f, 0);
@@ -286,7 +282,7 @@ public class placerScript : MonoBehaviour
 			if (gameObject.name == "battery") {
 				transform.Translate(0, 0.23f, 0);
 				transform.GetChild(0).gameObject.SetActive(true);
-				batteryScript bScript = (batteryScript)gameObject.AddComponent(typeof(batteryScript));
+				gameObject.AddComponent(typeof(batteryScript));
 			}
 			if (gameObject.name == "water" || gameObject.name == "oil") {
 				Vector3 scale = transform.localScale;

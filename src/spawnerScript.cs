@@ -216,13 +216,13 @@ public class spawnerScript : UnityEngine.MonoBehaviour
 
 	public virtual void spawnRoad()
 	{
-		int num = UnityEngine.Random.Range(0, road.Length);
-		UnityEngine.GameObject toSpawn = road[num];
+		int roadIndex = UnityEngine.Random.Range(0, road.Length);
+		UnityEngine.GameObject toSpawn = road[roadIndex];
 		UnityEngine.GameObject inst = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(toSpawn, transform.position, transform.rotation);
 		// The object name marks the hazard type, index 0 for water and 1 for oil.
-		if (num == 0)
+		if (roadIndex == 0)
 			inst.name = "water";
-		if (num == 1)
+		if (roadIndex == 1)
 			inst.name = "oil";
 		Invoke("spawnRoad", (carLeftSpacer / 2));
 	}
@@ -257,15 +257,13 @@ public class spawnerScript : UnityEngine.MonoBehaviour
 
 	public virtual void spawnJumps()
 	{
-		UnityEngine.GameObject toSpawn = jumps;
-		UnityEngine.GameObject inst = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(toSpawn, transform.position, transform.rotation);
+		UnityEngine.GameObject inst = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(jumps, transform.position, transform.rotation);
 		inst.name = "jump";
 	}
 
 	public virtual void spawnPolice()
 	{
-		UnityEngine.GameObject toSpawn = police;
-		UnityEngine.GameObject inst = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(toSpawn, transform.position, transform.rotation);
+		UnityEngine.GameObject inst = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(police, transform.position, transform.rotation);
 		inst.name = "police";
 		// The integer Range gives a 3 to 7 second gap above score 80 and 6 to 11 seconds
 		// otherwise.
@@ -282,8 +280,7 @@ public class spawnerScript : UnityEngine.MonoBehaviour
 		{
 			return;
 		}
-		UnityEngine.GameObject toSpawn = dog;
-		UnityEngine.GameObject inst = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(toSpawn, transform.position, transform.rotation);
+		UnityEngine.GameObject inst = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(dog, transform.position, transform.rotation);
 		inst.name = "dog";
 	}
 
@@ -306,8 +303,7 @@ public class spawnerScript : UnityEngine.MonoBehaviour
 
 	public virtual void spawnBattery()
 	{
-		UnityEngine.GameObject toSpawn = battery;
-		UnityEngine.GameObject inst = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(toSpawn, transform.position, transform.rotation);
+		UnityEngine.GameObject inst = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(battery, transform.position, transform.rotation);
 		inst.name = "battery";
 	}
 

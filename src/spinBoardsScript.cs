@@ -15,10 +15,8 @@ public class spinBoardsScript : UnityEngine.MonoBehaviour
 		// The parent spins slowly about Y while each child board tumbles about its own X axis.
 		transform.Rotate(0, 30 * UnityEngine.Time.deltaTime, 0);
 
-		UnityEngine.Transform child;
-		foreach (UnityEngine.Transform child_loopVariable in transform)
+		foreach (UnityEngine.Transform child in transform)
 		{
-			child = child_loopVariable;
 			child.transform.Rotate(100 * UnityEngine.Time.deltaTime, 0, 0);
 		}
 	}

@@ -13,11 +13,9 @@ public class storeHelperScript : UnityEngine.MonoBehaviour
 		System.Collections.Generic.List<Soomla.Store.VirtualCurrencyPack> currencyPacks = GetCurrencyPacks();
 		UnityScript.Lang.Array productIds = new UnityScript.Lang.Array();
 
-		Soomla.Store.VirtualCurrencyPack pack;
-		foreach (Soomla.Store.VirtualCurrencyPack pack_loopVariable in currencyPacks)
+		foreach (Soomla.Store.VirtualCurrencyPack pack in currencyPacks)
 		{
-			pack = pack_loopVariable;
-			productIds.push(((Soomla.Store.VirtualItem)pack).ItemId);
+			productIds.push(pack.ItemId);
 		}
 
 		// Product ids are returned in sorted order, not the store's order.
@@ -28,13 +26,13 @@ public class storeHelperScript : UnityEngine.MonoBehaviour
 	public static string GetCurrencyPackName(object productId)
 	{
 		Soomla.Store.VirtualCurrencyPack vcPack = GetCurrencyPackById(productId);
-		return ((Soomla.SoomlaEntity<Soomla.Store.VirtualItem>)vcPack).Name;
+		return vcPack.Name;
 	}
 
 	public static string GetCurrencyPackDescription(object productId)
 	{
 		Soomla.Store.VirtualCurrencyPack vcPack = GetCurrencyPackById(productId);
-		return ((Soomla.SoomlaEntity<Soomla.Store.VirtualItem>)vcPack).Description;
+		return vcPack.Description;
 	}
 
 	public static string GetCurrencyPackCost(object productId)
@@ -54,10 +52,8 @@ public class storeHelperScript : UnityEngine.MonoBehaviour
 		System.Collections.Generic.List<Soomla.Store.VirtualCategory> categories = HoverboardHank.HHStore.GetCategoriesForDefaultCharacter();
 		UnityScript.Lang.Array categoryNames = new UnityScript.Lang.Array();
 
-		Soomla.Store.VirtualCategory category;
-		foreach (Soomla.Store.VirtualCategory category_loopVariable in categories)
+		foreach (Soomla.Store.VirtualCategory category in categories)
 		{
-			category = category_loopVariable;
 			categoryNames.push(category.Name);
 		}
 
@@ -73,13 +69,13 @@ public class storeHelperScript : UnityEngine.MonoBehaviour
 	public static string GetItemName(object itemId)
 	{
 		Soomla.Store.VirtualGood virtualGood = GetVirtualGoodByItemId(itemId);
-		return ((Soomla.SoomlaEntity<Soomla.Store.VirtualItem>)virtualGood).Name;
+		return virtualGood.Name;
 	}
 
 	public static string GetItemDescription(object itemId)
 	{
 		Soomla.Store.VirtualGood virtualGood = GetVirtualGoodByItemId(itemId);
-		return ((Soomla.SoomlaEntity<Soomla.Store.VirtualItem>)virtualGood).Description;
+		return virtualGood.Description;
 	}
 
 	public static string GetItemCost(object itemId)
@@ -122,8 +118,8 @@ public class storeHelperScript : UnityEngine.MonoBehaviour
 		object itemId = null;
 		Soomla.Store.EquippableVG selectedVirtualGood = GetSelectedGoodInCategory(category);
 
-		if ((Soomla.SoomlaEntity<Soomla.Store.VirtualItem>)selectedVirtualGood != (Soomla.SoomlaEntity<Soomla.Store.VirtualItem>)null)
-			itemId = ((Soomla.Store.VirtualItem)selectedVirtualGood).ItemId;
+		if (selectedVirtualGood != null)
+			itemId = selectedVirtualGood.ItemId;
 
 		return itemId;
 	}
@@ -175,10 +171,8 @@ public class storeHelperScript : UnityEngine.MonoBehaviour
 		System.Collections.Generic.List<Soomla.Store.VirtualCategory> categories = HoverboardHank.HHStore.GetCategoriesForDefaultCharacter();
 		object category = null;
 
-		Soomla.Store.VirtualCategory categoryObj;
-		foreach (Soomla.Store.VirtualCategory categoryObj_loopVariable in categories)
+		foreach (Soomla.Store.VirtualCategory categoryObj in categories)
 		{
-			categoryObj = categoryObj_loopVariable;
 			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(categoryObj.Name, categoryName))
 			{
 				category = categoryObj;
