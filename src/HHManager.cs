@@ -347,7 +347,7 @@ public class HHManager : MonoBehaviour {
 	public void IncrementDistanceScore(double increment) {
 		// The increment is scaled by the multiplier before it is added. For example, an increment
 		// of 2.5 with a multiplier of 2 adds 5.
-		increment *= (double)distanceScoreMultiplier;
+		increment *= distanceScoreMultiplier;
 		distanceScore.Inc(increment);
 	}
 
@@ -546,7 +546,7 @@ public class HHManager : MonoBehaviour {
 		Debug.Log ("Forcing app update");
 		string[] buttons = {string.Empty};
 		Hashtable data = new Hashtable ();
-		data["title"] = string.Empty;
+		data["title"] = FORCE_UPDATE_ALERT_TITLE;
 		data["message"] = FORCE_UPDATE_ALERT_MESSAGE;
 		data["cancelButtonTitle"] = FORCE_UPDATE_ALERT_BUTTON_TITLE;
 		data["buttons"] = buttons;
@@ -1062,7 +1062,7 @@ public class HHManager : MonoBehaviour {
 	private void UpdateTapjoyLevel() {
 		// Integer division by POINTS_PER_LEVEL. For example, a score of 149 gives level 2 and 150
 		// gives level 3.
-		int level = (int)(currentScore / POINTS_PER_LEVEL);
+		int level = currentScore / POINTS_PER_LEVEL;
 		Debug.Log("Set user level to: " + level);
 		Tapjoy.SetUserLevel(level);
 	}

@@ -31,27 +31,27 @@ namespace HoverboardHank {
 
 		/// Shows interstitial and returns whether it was successful or not
 		public static bool ShowInterstitial() {
-			bool d = false;
+			bool didShow = false;
 			// True only means the show call was made after the ready check, not that the ad
 			// finished.
 			if (AdTapsy.IsInterstitialReadyToShow ()) {
 				AdTapsy.ShowInterstitial ();
-				d = true;
+				didShow = true;
 			}
 
-			return d;
+			return didShow;
 		}
 
 		/// Shows Rewarded Video and returns whether it was successful or not
 		public static bool ShowRewardedVideo() {
-			bool d = false;
+			bool didShow = false;
 
 			if (AdTapsy.IsRewardedVideoReadyToShow ()) {
 				AdTapsy.ShowRewardedVideo();
-				d = true;
+				didShow = true;
 			}
 
-			return d;
+			return didShow;
 		}
 	}
 }

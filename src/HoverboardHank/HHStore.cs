@@ -249,9 +249,7 @@ namespace HoverboardHank{
 		/// </summary>
 		/// <returns>The coin balance.</returns>
 		public static int GetCoinBalance() {
-			// The coin balance is read by a literal item id, while GiveCoins uses
-			// HHStoreAssets.COIN_CURRENCY.ItemId. Both must refer to the same currency.
-			return StoreInventory.GetItemBalance("currency_coin");
+			return StoreInventory.GetItemBalance(HHStoreAssets.COIN_CURRENCY_ITEM_ID);
 		}
 
 		/// <summary>
