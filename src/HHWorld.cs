@@ -21,20 +21,20 @@ public class HHWorld {
 		// score
 		Score distScore = new Score(DISTANCE_SCORE_ID, DISTANCE_SCORE_NAME, true);
 
-		// World2 is created along with all it's levels
-		World world2 = new World(WORLD_1_ID, null, null, null, null);
-		world2.BatchAddLevelsWithTemplates(WORLD_1_LEVELS, null,
+		// The inner world is created along with all its levels
+		World innerWorld = new World(WORLD_1_ID, null, null, null, null);
+		innerWorld.BatchAddLevelsWithTemplates(WORLD_1_LEVELS, null,
 		                                     new List<Score>() {distScore}, null);
 
-		// World1 is the grandpa World
-		World world1 = new World(MAIN_WORLD_ID, null, null, null, null);
+		// The outer world is the grandpa World
+		World outerWorld = new World(MAIN_WORLD_ID, null, null, null, null);
 		
-		// we add world2 to world1
-		world1.AddInnerWorld(world2);
+		// we add the inner world to the outer world
+		outerWorld.AddInnerWorld(innerWorld);
 		
 		// The outer world is returned. Pass it to GetFirstWorld, then pass that result to
 		// GetFirstLevel.
-		return world1;
+		return outerWorld;
 	}
 	
 	// Access functions that use the structure implemented above

@@ -25,7 +25,7 @@ public class alerts
     /// </summary>
     public virtual void showAlert(string str, int id)
     {
-        float scaler = (float)Screen.width / 768f;
+        float scaler = Screen.width / 768f;
         alertbox = new GameObject();
         alertbox.name = "alertbox";
         // Zero scale and screen-space pixel insets mean the texture is sized by pixelInset alone.

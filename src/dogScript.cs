@@ -81,11 +81,6 @@ public class dogScript : MonoBehaviour
         {
             // Lerp lets the dog drift sideways towards the player instead of snapping.
             dogDummy.transform.position = Vector3.Lerp(dogDummy.transform.position, player.transform.position, 3 * Time.smoothDeltaTime);
-            RaycastHit[] hits;
-            int i;
-            RaycastHit hit;
-            float height;
-            float speed;
             Vector3 pos = transform.position;
             pos.x = dogDummy.transform.position.x;
             // Only x is taken from the dummy; y and z keep the dog's own values.
@@ -105,20 +100,18 @@ public class dogScript : MonoBehaviour
             transformer.transform.rotation = transform.rotation;
             // make height match level
             transformer.transform.Translate(0, 1, 0);
-            hits = null;
             // Casts down 2 units from 1 above the dog, so the ground is found up to 1 unit below
             // its feet.
-            hits = Physics.RaycastAll(transformer.transform.position, -transform.up, 2);
-            for (i = 0; i < hits.Length; i++)
+            RaycastHit[] hits = Physics.RaycastAll(transformer.transform.position, -transform.up, 2);
+            for (int i = 0; i < hits.Length; i++)
             {
-                hit = hits[i];
+                RaycastHit hit = hits[i];
                 // Only road hits set height; with several road hits the last one in the array
                 // wins.
                 if (hit.collider.gameObject.tag == "road")
                 {
-                    height = hit.point.y;
                     pos = transform.position;
-                    pos.y = height;
+                    pos.y = hit.point.y;
                     transform.position = pos;
                 }
             }
@@ -146,7 +139,7 @@ public class dogScript : MonoBehaviour
             // Applied in both branches, so at game over the 345 pitch set above is replaced.
             angles.x = 10;
             transform.eulerAngles = angles;
-            speed = normalSpeed;
+            float speed = normalSpeed;
             // Later checks override earlier ones: noPower beats watered, which beats turbo.
             if (gameScript.turbo || playerScript.invincible)
             {

@@ -245,7 +245,7 @@ public class gameOverScript : MonoBehaviour {
 		print (SystemInfo.deviceModel);
 
 		// Shifts the play, rate and share buttons up by the same amount.
-		int tempSize = 40;
+		int buttonLift = 40;
 
 		Rect _homeInset = this.homeButton.pixelInset;
 		_homeInset.width = 256 * scaler;
@@ -286,7 +286,7 @@ public class gameOverScript : MonoBehaviour {
 		_playInset.width = 400 * scaler;
 		_playInset.height = 91 * scaler;
 		_playInset.x = Screen.width/2 - 40 * scaler;
-		_playInset.y = (240 + tempSize) * scaler;
+		_playInset.y = (240 + buttonLift) * scaler;
 		this.playAgain.pixelInset = _playInset;
 		// Saved before any sway so the bobbing in updateUI always measures from this base.
 		this.playY = this.playAgain.pixelInset.y;
@@ -297,7 +297,7 @@ public class gameOverScript : MonoBehaviour {
 		_rateInset.width = 211 * scaler;
 		_rateInset.height = 88 * scaler;
 		_rateInset.x = Screen.width - 226 * scaler;
-		_rateInset.y = (330 + tempSize) * scaler;
+		_rateInset.y = (330 + buttonLift) * scaler;
 		this.rate.pixelInset = _rateInset;
 				
 		this.rects[5] = this.rate.GetScreenRect();
@@ -375,7 +375,7 @@ public class gameOverScript : MonoBehaviour {
 		Rect _fbInset = this.fbButton.pixelInset;
 		_fbInset.width = 280 * scaler;
 		_fbInset.height = 88 * scaler;
-		_fbInset.y = (330 + tempSize) * scaler;
+		_fbInset.y = (330 + buttonLift) * scaler;
 		_fbInset.x = 290 * scaler;
 		this.fbButton.pixelInset = _fbInset;
 
