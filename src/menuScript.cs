@@ -189,14 +189,10 @@ public class menuScript : UnityEngine.MonoBehaviour
     public virtual void ShowAlert( System.Collections.Hashtable hash)
     {
         UnityEngine.MonoBehaviour.print("MenuScript Forcing app update");
-        object obj = hash["title"];
-		string title = ((string) (obj is string ? obj : Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof(string))));
-        object obj2 = hash["message"];
-		string message = ((string) (obj2 is string ? obj2 : Boo.Lang.Runtime.RuntimeServices.Coerce(obj2, typeof(string))));
-        object obj3 = hash["cancelButtonTitle"];
-		string cancelButtonTitle = ((string) (obj3 is string ? obj3 : Boo.Lang.Runtime.RuntimeServices.Coerce(obj3, typeof(string))));
-        object obj4 = hash["buttons"];
-		string[] buttons = ((string[]) (obj4 is string[] ? obj4 : Boo.Lang.Runtime.RuntimeServices.Coerce(obj4, typeof(string[]))));
+		string title = ((string) Boo.Lang.Runtime.RuntimeServices.Coerce(hash["title"], typeof(string)));
+		string message = ((string) Boo.Lang.Runtime.RuntimeServices.Coerce(hash["message"], typeof(string)));
+		string cancelButtonTitle = ((string) Boo.Lang.Runtime.RuntimeServices.Coerce(hash["cancelButtonTitle"], typeof(string)));
+		string[] buttons = ((string[]) Boo.Lang.Runtime.RuntimeServices.Coerce(hash["buttons"], typeof(string[])));
 		int tag = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(hash["tag"]);
         KTAlertView.sharedInstance.ShowAlertViewCS(title, message, cancelButtonTitle, buttons, tag);
     }
