@@ -567,7 +567,7 @@ public class HHManager : MonoBehaviour {
 		// When AdTapsy is the chosen network it is tried first and the game-over placement is the
 		// fallback. Otherwise the placement is tried first, and AdTapsy is used only if it fails
 		// and ads are still allowed.
-		if(adNetwork == "AdTapsy" && shouldShowAd) {
+		if(adNetwork == HHParse.AD_NETWORK_ADTAPSY && shouldShowAd) {
 			if(HHAdTapsy.IsInterstitialReady()) {
 				ShowAdTapsyAd();
 			}
@@ -829,7 +829,7 @@ public class HHManager : MonoBehaviour {
 		// When Tapjoy cannot connect, the network is set to "TapJoy", so ShowGameOverAd tries
 		// placements first; those return false while Tapjoy is disconnected, which hands the slot
 		// to AdTapsy.
-		adNetwork = "TapJoy";
+		adNetwork = HHParse.AD_NETWORK_TAPJOY;
 	}
 
 	public void HandleEarnedCurrency (string currencyName, int amount) {
@@ -843,7 +843,7 @@ public class HHManager : MonoBehaviour {
 		// Only a game-over request failure changes the ad network; failures for other placements
 		// are only logged.
 		if(placement.GetName() == GAMEOVER_PLACEMENT_NAME) {
-			adNetwork = "TapJoy";
+			adNetwork = HHParse.AD_NETWORK_TAPJOY;
 		}
 	}
 
