@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [System.Serializable]
 public class gameScript : MonoBehaviour
